@@ -50,6 +50,18 @@ namespace NorreLix
         public void Close() { }
         /// <summary>Index in FieldArray of the field with this name (case-insensitive), -1 if none.</summary>
         public int FieldIndex(string FieldName) { return -1; }
+
+        // Writing (used by UPDATE, INSERT, DELETE and the TM commands).
+        /// <summary>Builds a data line from FieldArray[i].Text: FIX pads/cuts each value to its Length at its Start, DELIMITED joins and quotes as Quote says.</summary>
+        public string BuildLine() { return ""; }
+        /// <summary>The names line built from the field names (DELIMITED).</summary>
+        public string BuildNamesLine() { return ""; }
+        /// <summary>A writer on a new temporary file in the data file's folder, in the file's encoding.</summary>
+        public StreamWriter CreateTempWriter(out string TempFile) { TempFile = ""; return null; }
+        /// <summary>Replaces the data file by TempFile.</summary>
+        public void ReplaceWith(string TempFile) { }
+        /// <summary>A writer that appends to the data file, creating it (with the names line when ColumnNamesInFirstLine) when missing.</summary>
+        public StreamWriter OpenAppend() { return null; }
     }
 }
 

@@ -5,7 +5,7 @@ using System.Data;
 namespace NorreLix
 {
     /// <summary>Runs one parsed TMQL statement.</summary>
-    public class TMQLExecute
+    public partial class TMQLExecute
     {
         public TMQLBatchVariables BatchVariables;
         public List<string> BatchReport;
@@ -22,7 +22,27 @@ namespace NorreLix
         public TMQLExecute() { }
         public void Execute(TMQLParser Statement, TMQLParser StatementExt, bool FillResult, string ExecPath)
         {
-            throw new ApplicationException("Statement " + Statement.CommandParsed.Command + " is not supported yet.");
+            switch (Statement.CommandParsed.Command)
+            {
+                case "TMHSPLIT": ExecuteHSplit(Statement); break;
+                case "TMDEDUP": ExecuteDeDup(Statement); break;
+                case "TMVJOIN": ExecuteVJoin(Statement); break;
+                case "TMKEEP": ExecuteKeep(Statement); break;
+                case "TMFILE": ExecuteTMFile(Statement); break;
+                case "STRING": case "INT": case "LONG": case "DECIMAL": case "DATETIME": case "CHAR": case "BOOL":
+                    ExecuteDeclare(Statement); break;
+                case "_": ExecuteAssign(Statement); break;
+                case "REPORT": ExecuteReport(Statement); break;
+                case "ERROR": ExecuteError(Statement); break;
+                default:
+                    throw new ApplicationException("Statement " + Statement.CommandParsed.Command + " is not supported yet.");
+            }
+        }
+
+        /// <summary>Value of an expression that uses no field (batch variables only).</summary>
+        internal string EvaluateText(string Expression) { return ""; }
+        /// <summary>Value of a condition that uses no field (batch variables only).</summary>
+        internal bool EvaluateCondition(string Condition) { return false;
         }
     }
 }
