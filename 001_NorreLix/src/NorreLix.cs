@@ -275,16 +275,16 @@ namespace NorreLix
                 SW = new StreamWriter(CheckOutputPath(FileNameStartsWith + INRow[0] + FileExtension), false, INEncoding);
                 HSplitStreamWriter.Add(SW);
                 SingleValues.Add(INRow[0]);
-                // The header line counts toward the file's line total, so a file with one data row
-                // reports 2 when a header is written and 1 when not.
+                // The header line and the data line this call opens the file for both count, so a
+                // file with one data row reports 2 when a header is written and 1 when not.
                 if (blContainsHeader)
                 {
                     SW.WriteLine(strHeader);
-                    Counters.Add(1);
+                    Counters.Add(2);
                 }
                 else
                 {
-                    Counters.Add(0);
+                    Counters.Add(1);
                 }
                 return SW;
             }
@@ -339,11 +339,11 @@ namespace NorreLix
                 if (blContainsHeader)
                 {
                     SW.WriteLine(strHeader);
-                    Counters.Add(1);
+                    Counters.Add(2);
                 }
                 else
                 {
-                    Counters.Add(0);
+                    Counters.Add(1);
                 }
 
                 return SW;
