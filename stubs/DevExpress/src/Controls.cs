@@ -1,0 +1,25 @@
+// Stand-in for DevExpress.XtraEditors.Controls: the editor style and display-text event types.
+using System;
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum TextEditStyles
+    {
+        Standard,
+        DisableTextEditor
+    }
+
+    public class CustomDisplayTextEventArgs : EventArgs
+    {
+        public CustomDisplayTextEventArgs(object value, string displayText)
+        {
+            Value = value;
+            DisplayText = displayText;
+        }
+
+        public object Value { get; private set; }
+        public string DisplayText { get; set; }
+    }
+
+    public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
+}
