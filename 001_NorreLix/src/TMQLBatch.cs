@@ -444,7 +444,6 @@ namespace NorreLix
                                     if (currentLine.ToUpper().StartsWith(TMQLCommandString))
                                     {
                                         WhatTMQLCommand = true;
-                                        TMQLCommandName = TMQLCommandString;
 
                                             // A line that starts with a command keyword closes the
                                             // statement gathered so far at the previous source
@@ -453,8 +452,9 @@ namespace NorreLix
                                             myBatchLine = new TMQLBatchLine();
                                             myBatchLine.CommandLine = tmpCommand;
 
-                                            // detect what TMQL command 
+                                            // the closed statement keeps its own keyword; the new statement takes the line's
                                             myBatchLine.Command = TMQLCommandName.ToUpper();
+                                            TMQLCommandName = TMQLCommandString;
 
                                             // set source line start number 
                                             myBatchLine.Start = lineIndexFrom;
