@@ -771,9 +771,9 @@ namespace TextMaster
 
                
 
-                // The file name is split at the last backslash. If there is none, it is split at a
-                // drive colon, so "C:a.txt" gives path "C:" and name "a.txt".
-                int index = txtFileName.Text.LastIndexOf(@"\");
+                // The file name is split at the last backslash or slash. If there is none, it is
+                // split at a drive colon, so "C:a.txt" gives path "C:" and name "a.txt".
+                int index = txtFileName.Text.LastIndexOfAny(new char[] { '\\', '/' });
 
                 if (index == -1)
                 {
@@ -1036,13 +1036,14 @@ namespace TextMaster
                     if (MessageBox.Show("Profile " + ProfileName + " will be deleted. Do you want to proceed?", "Profile Delete", MessageBoxButtons.OKCancel,
                     MessageBoxIcon.Question) == DialogResult.OK)
                     {
-                        // This path does not capture ProfileName before RemoveAt. The file deleted
-                        // is whatever ProfileName holds after the row has gone.
+                        // ProfileName is captured before RemoveAt, as in DeleteProfile: the
+                        // selection moves when the row is removed.
+                        string tempProfileName = ProfileName;
                         int i = dataGridView6.SelectedRows[0].Index;
                         ProfileDeleteInProgress = true;
                         dataGridView6.Rows.RemoveAt(i);
                         ProfileDeleteInProgress = false;
-                        File.Delete(ProfileName);
+                        File.Delete(tempProfileName);
                         SaveProfilesSetup();
                     }
                 }

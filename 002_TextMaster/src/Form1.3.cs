@@ -451,7 +451,7 @@ namespace TextMaster
 				strFileExtension="";
 
 				// split file into directory and file name
-				i = txtFileName.Text.LastIndexOf("\\"); 
+				i = txtFileName.Text.LastIndexOfAny(new char[] { '\\', '/' }); 
 				if (i == -1 )
 				{
 					i = txtFileName.Text.LastIndexOf(":"); 

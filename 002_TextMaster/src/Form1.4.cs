@@ -53,10 +53,10 @@ namespace TextMaster
                 // Check Filename
 
                 int pos;
-                // The file name is split at the last backslash, or at a drive colon if there is
-                // none. Input with neither, or that ends in the separator, counts as having no
-                // file name.
-                pos = txtFileName.Text.LastIndexOf("\\");
+                // The file name is split at the last backslash or slash, or at a drive colon if
+                // there is none. Input with neither, or that ends in the separator, counts as
+                // having no file name.
+                pos = txtFileName.Text.LastIndexOfAny(new char[] { '\\', '/' });
                 if (pos == -1) pos = txtFileName.Text.LastIndexOf(":");
                 if (pos == -1 || pos == txtFileName.Text.Length - 1)
                 {
@@ -129,9 +129,7 @@ namespace TextMaster
                     dataSetLog.ReadXml(sr, XmlReadMode.IgnoreSchema);
                     dataSetLog.WriteXml(LogName);
                     dataGridView5.DataSource = dataSetLog;
-                    // The grid binds to the "Log" member, which exists only if the XML from
-                    // EntryString creates a table of that name.
-                    dataGridView5.DataMember = "Log";
+                    dataGridView5.DataMember = "Entry";
                     dataGridView5.Refresh();
                     RefreshLogsSetup();
                 }
@@ -200,7 +198,7 @@ namespace TextMaster
                 // Check Filename
                 string fileName = "";
                 int pos;
-                pos = txtFileName.Text.LastIndexOf("\\");
+                pos = txtFileName.Text.LastIndexOfAny(new char[] { '\\', '/' });
                 if (pos == -1) pos = txtFileName.Text.LastIndexOf(":");
                 if (pos == -1 || pos == txtFileName.Text.Length - 1)
                 {
@@ -281,7 +279,7 @@ namespace TextMaster
                     dataSetProfile.ReadXml(sr, XmlReadMode.IgnoreSchema);
                     dataSetProfile.WriteXml(ProfileName);
                     dataGridView7.DataSource = dataSetProfile;
-                    dataGridView7.DataMember = "Profile";
+                    dataGridView7.DataMember = "Entry";
                     dataGridView7.Refresh();
                     RefreshProfilesSetup();
                 }
