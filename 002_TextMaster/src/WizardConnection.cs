@@ -1439,9 +1439,7 @@ namespace TextMaster
                         }
                         dvDelimitedFields = new DataView(dtDelimitedFields);
                         dataGridViewFields.DataSource = dvDelimitedFields;
-                        // Here the tab delimiter is matched as the text "TAB", while
-                        // OpenConnection matches it as "\t".
-                        if (myConnection.Delimiter == "TAB")
+                        if (myConnection.Delimiter == "\t")
                         {
                             comboBoxDelimiter.SelectedIndex = 0;
                         }
@@ -1457,7 +1455,7 @@ namespace TextMaster
                         {
                             comboBoxDelimiter.SelectedIndex = 3;
                         }
-                        if (myConnection.Delimiter != "TAB" && myConnection.Delimiter != "," && myConnection.Delimiter != ";" && myConnection.Delimiter != "|" && !string.IsNullOrEmpty(myConnection.Delimiter))
+                        if (myConnection.Delimiter != "\t" && myConnection.Delimiter != "," && myConnection.Delimiter != ";" && myConnection.Delimiter != "|" && !string.IsNullOrEmpty(myConnection.Delimiter))
                         {
                             // An unlisted delimiter is reduced to its first character.
                             comboBoxDelimiter.Text = myConnection.Delimiter.Substring(0, 1);
