@@ -433,12 +433,16 @@ namespace NorreLix
         {
             int aggregates = 0;
             int plain = 0;
-            foreach (int[] item in SplitTop(from, to, 0))
+            List<int[]> items = SplitTop(from, to, 0);
+            foreach (int[] item in items)
             {
                 string text = Part(item[0], item[1]);
                 if (text.Length == 0)
                 {
-                    Syntax("Output is missing.", item[0], item[1]);
+                    if (items.Count > 1)
+                    {
+                        Syntax("Output is missing.", item[0], item[1]);
+                    }
                     continue;
                 }
                 plain++;
