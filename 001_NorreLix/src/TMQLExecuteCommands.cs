@@ -98,7 +98,8 @@ namespace NorreLix
         /// </summary>
         private void ExecuteKeep(TMQLParser Statement)
         {
-            string typesFile = Path.Combine(Path.GetDirectoryName(typeof(TMQLExecute).Assembly.Location), "BaseTypes.xml");
+            // CodeBase, not Location: a shadow copy of the DLL has no BaseTypes.xml beside it.
+            string typesFile = Path.Combine(Path.GetDirectoryName(new Uri(typeof(TMQLExecute).Assembly.CodeBase).LocalPath), "BaseTypes.xml");
             string chars = new BaseTypeControler().RetrieveValue(typesFile, Statement.BaseType);
             if (chars.Length == 0 || chars.StartsWith("ERROR:"))
             {
