@@ -230,9 +230,7 @@ namespace NorreLix
             Statistics.StartTime = DateTime.Now;
             if (Statement.Where == null || EvaluateCondition(Statement.Where))
             {
-                ApplicationException ae = new ApplicationException("ERROR:<!>" + EvaluateText(Statement.Expression));
-                ae.Source = "TMQL";
-                throw ae;
+                throw new ApplicationException("ERROR:<!>" + EvaluateText(Statement.Expression));
             }
             Statistics.EndTime = DateTime.Now;
         }
