@@ -39,9 +39,7 @@ namespace TextMaster
                 "TextMaster",
                 "Version " + Application.ProductVersion,
                 "",
-                "A tool for checking and handling text files: line lengths and field counts,",
-                "samples, logs, profiles, connections and TMQL queries over fixed-width and",
-                "delimited files."};
+                "A tool for checking and handling text files: line lengths and field counts, samples, logs, profiles, connections and TMQL queries over fixed-width and delimited files."};
         }
 
         private void InitializeComponent()

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 
 namespace TextMaster
@@ -49,6 +48,7 @@ namespace TextMaster
             dsEntries = new DataSet();
             dsEntries.ReadXml(xmlPath);
             dataGridViewEntries.DataSource = dsEntries.Tables.Count > 0 ? dsEntries.Tables[0] : null;
+            saveFileDialog.InitialDirectory = Path.GetDirectoryName(xmlPath);
             saveFileDialog.FileName = Path.GetFileNameWithoutExtension(xmlPath) + ".txt";
         }
 
@@ -60,7 +60,7 @@ namespace TextMaster
         {
             string del = cbDelimiter.Text == "TAB" ? "\t" : cbDelimiter.Text;
             int count = 0;
-            using (StreamWriter sw = new StreamWriter(fileName, false, Encoding.Default))
+            using (StreamWriter sw = new StreamWriter(fileName, false))
             {
                 if (dsEntries.Tables.Count == 0) return 0;
                 DataTable table = dsEntries.Tables[0];
