@@ -595,9 +595,9 @@ namespace NorreLix
         #region Scanning
 
         /// <summary>
-        /// Finds the '...' and "..." literals (closed by their own quote not after a backslash, as
-        /// TMQLBatch.FindAllLiterals does) and fills Level. An open literal, [name] or parenthesis
-        /// is a syntax error.
+        /// Finds the '...' and "..." literals and fills Level. As in TMQLBatch.FindAllLiterals, a
+        /// quote right after a letter or digit (Bob's) opens none, and a literal is closed by its
+        /// own quote not after a backslash. An open literal, [name] or parenthesis is a syntax error.
         /// </summary>
         private void ScanLiterals()
         {
@@ -627,7 +627,7 @@ namespace NorreLix
                 {
                     bracket = c == ']' ? -1 : bracket;
                 }
-                else if (c == '\'' || c == '"')
+                else if ((c == '\'' || c == '"') && (i == 0 || !char.IsLetterOrDigit(Query[i - 1])))
                 {
                     literal = new TMSimpleComponent();
                     literal.From = i;
