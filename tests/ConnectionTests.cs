@@ -93,8 +93,10 @@ namespace Tests
         [Fact]
         public void ReadsFixFileRecordByRecord()
         {
-            TMConnection c = Fix("001PARIS \r\n002LYON  \r\n03\r\n");
-            Assert.Equal(new[] { "001|PARIS ", "002|LYON  ", "03 |       INVALID" }, ReadAll(c));
+            TMConnection c = Fix("");
+            c.TMCFileEncoding = System.Text.Encoding.GetEncoding(28591);
+            File.WriteAllText(c.ConnectionString, "001PARIS \r\n002ZÜRICH\r\n03\r\n", c.TMCFileEncoding);
+            Assert.Equal(new[] { "001|PARIS ", "002|ZÜRICH", "03 |       INVALID" }, ReadAll(c));
         }
 
         [Fact]
