@@ -109,26 +109,26 @@ namespace NorreLix
             SetFields = new List<string>(); SetValues = new List<string>(); Values = new List<string>();
             Expression = ""; VariableName = ""; VariableType = ""; BaseType = "";
 
-            ScanLiterals();
-            if (!IsOK)
-            {
-                return;
-            }
-
             int start = SkipSpace(0);
-            if (start < Query.Length && Query[start] == '_')
-            {
-                CommandParsed.Command = "_";
-                ParseAssign(start);
-                return;
-            }
             int p = start;
             while (p < Query.Length && char.IsLetter(Query[p]))
             {
                 p++;
             }
             string word = Query.Substring(start, p - start).ToUpper();
-            CommandParsed.Command = word;
+            bool assign = start < Query.Length && Query[start] == '_';
+            CommandParsed.Command = assign ? "_" : word;
+
+            ScanLiterals();
+            if (!IsOK)
+            {
+                return;
+            }
+            if (assign)
+            {
+                ParseAssign(start);
+                return;
+            }
 
             switch (word)
             {
