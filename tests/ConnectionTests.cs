@@ -87,7 +87,8 @@ namespace Tests
             }
             Assert.Equal("\t", del.Delimiter);
             Assert.Equal(new[] { "Name", "Age" }, new[] { del.FieldArray[0].Name, del.FieldArray[1].Name });
-            Assert.Throws<ApplicationException>(() => new TMConnection().LoadProfile(Path.Combine(dir, "missing.tmc")));
+            File.WriteAllText(Path.Combine(dir, "bad.tmc"), "not xml");
+            Assert.Throws<ApplicationException>(() => new TMConnection().LoadProfile(Path.Combine(dir, "bad.tmc")));
         }
 
         [Fact]

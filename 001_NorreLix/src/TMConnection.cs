@@ -156,9 +156,14 @@ namespace NorreLix
             }
         }
 
-        /// <summary>Loads a .tmc/.tmt profile; a missing or unreadable file throws.</summary>
+        /// <summary>Loads a .tmc/.tmt profile; a missing file leaves the connection as it is (Load Test Data
+        /// loads a profile before it replaces the connection string), an unreadable one throws.</summary>
         public void LoadProfile(string FileName)
         {
+            if (!File.Exists(FileName))
+            {
+                return;
+            }
             try
             {
                 XmlDocument doc = new XmlDocument();
