@@ -1485,12 +1485,21 @@ namespace NorreLix
                     // search for existing file name 
                     ExistsInd = false;
                     // BackupElements holds one entry per Destination path, compared by exact
-                    // string. A repeat only widens IncludeConnection, so the first backup of a
-                    // file, taken before any statement touched it, is the one restored.
+                    // string. A repeat only widens IncludeConnection (or replaces an element with
+                    // nothing to back up), so the first backup of a file, taken before any
+                    // statement touched it, is the one restored.
                     foreach (TMQLBackupRestoreElement bkupExisting in BackupElements)
                     {
                         if (bkupExisting.Destination == bkupElem.Destination)
                         {
+                            // A file that was only read so far (SELECT: Action None) gets the
+                            // backup of the first statement that changes it.
+                            if (bkupExisting.Action == (int)BackupRestoreAction.None)
+                            {
+                                BackupElements.Remove(bkupExisting);
+                                break;
+                            }
+
                             if (bkupElem.IncludeConnection)
                             {
                                 bkupExisting.IncludeConnection = true;
@@ -1513,7 +1522,7 @@ namespace NorreLix
 
         /// <summary>
         /// This single-statement variant returns the new element only when it was added. It returns
-        /// null for a duplicate destination or a non-file (Type != 0) source, and callers take null
+        /// null for a destination already backed up or a non-file (Type != 0) source, and callers take null
         /// to mean nothing more to back up. Unlike the list variant, TMKEEP here always backs up
         /// the connection file too.
         /// </summary>
@@ -1590,6 +1599,14 @@ namespace NorreLix
                     {
                         if (bkupExisting.Destination == bkupElem.Destination)
                         {
+                            // A file that was only read so far (SELECT: Action None) gets the
+                            // backup of the first statement that changes it.
+                            if (bkupExisting.Action == (int)BackupRestoreAction.None)
+                            {
+                                BackupElements.Remove(bkupExisting);
+                                break;
+                            }
+
                             if (bkupElem.IncludeConnection)
                             {
                                 bkupExisting.IncludeConnection = true;
@@ -1987,15 +2004,8 @@ namespace NorreLix
                                 }
                                 System.IO.File.Move(bkupItem.BackupConnectionName, bkupItem.Connection);
                             }
-                            if (bkupItem.Action == (int)BackupRestoreAction.Delete)
-                            {
-                                AddActivity("Restore ", DateTime.Now, "Delete" + bkupItem.Connection);
-                                if (System.IO.File.Exists(bkupItem.Connection))
-                                {
-                                    System.IO.File.Delete(bkupItem.Connection);
-                                }
-
-                            }
+                            // With a Delete action the connection file was there before the run
+                            // and was not backed up, so it stays.
                         }
                         catch (Exception e)
                         {
@@ -2110,8 +2120,9 @@ namespace NorreLix
                     {
                         // Without late binding or variables, the statement parsed during
                         // CheckBatch is used, so CheckBatch must have run with the same lines.
-                        // TMQLStatementExt is not updated on this path.
+                        // The inner SELECT of an extended statement is the one stored with it.
                         TMQLStatement = BatchLine.ParsedStatament;
+                        TMQLStatementExt = BatchLine.ParsedStatamentExtended;
                     }
 
                     // create TMQL program object 
