@@ -134,6 +134,7 @@ namespace Tests
             Assert.Equal(dir, Path.GetDirectoryName(temp));
             del.ReplaceWith(temp);
             Assert.Equal("\"A\";\"B\"", File.ReadAllText(del.ConnectionString).Trim());
+            Assert.Equal((byte)'"', File.ReadAllBytes(del.ConnectionString)[0]); // no byte order mark added
             Assert.False(File.Exists(temp));
         }
 

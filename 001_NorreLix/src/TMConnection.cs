@@ -442,7 +442,18 @@ namespace NorreLix
         {
             string strFolder = Path.GetDirectoryName(Path.GetFullPath(ConnectionString));
             TempFile = Path.Combine(strFolder, Path.GetFileName(ConnectionString) + "." + Guid.NewGuid().ToString("N") + ".tmp");
-            return new StreamWriter(TempFile, false, TMCFileEncoding);
+            return new StreamWriter(TempFile, false, WriteEncoding());
+        }
+
+        /// <summary>The file's encoding for writing: UTF-8 writes its byte order mark only when the data file has one.</summary>
+        private System.Text.Encoding WriteEncoding()
+        {
+            if (TMCFileEncoding.CodePage != 65001) return TMCFileEncoding;
+            byte[] head = new byte[3];
+            if (File.Exists(ConnectionString))
+                using (FileStream fs = new FileStream(ConnectionString, FileMode.Open, FileAccess.Read))
+                    fs.Read(head, 0, 3);
+            return new UTF8Encoding(head[0] == 0xEF && head[1] == 0xBB && head[2] == 0xBF);
         }
 
         /// <summary>Replaces the data file by TempFile.</summary>
@@ -457,7 +468,7 @@ namespace NorreLix
         {
             if (!File.Exists(ConnectionString) || new FileInfo(ConnectionString).Length == 0)
             {
-                StreamWriter oNew = new StreamWriter(ConnectionString, false, TMCFileEncoding);
+                StreamWriter oNew = new StreamWriter(ConnectionString, false, WriteEncoding());
                 if (ColumnNamesInFirstLine) oNew.WriteLine(BuildNamesLine());
                 return oNew;
             }
