@@ -40,14 +40,23 @@ namespace TextMaster
         }
 
         /// <summary>
-        /// Reads the log or profile file <paramref name="xmlPath"/> and shows its entries.
+        /// Reads the log or profile file <paramref name="xmlPath"/> and shows its entries; a file
+        /// that cannot be read is reported and leaves nothing to export.
         /// </summary>
         public void LoadName(string xmlPath)
         {
             lblFile.Text = xmlPath;
             dsEntries = new DataSet();
-            dsEntries.ReadXml(xmlPath);
+            try
+            {
+                dsEntries.ReadXml(xmlPath);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Export Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+            }
             dataGridViewEntries.DataSource = dsEntries.Tables.Count > 0 ? dsEntries.Tables[0] : null;
+            btnExport.Enabled = dsEntries.Tables.Count > 0;
             saveFileDialog.InitialDirectory = Path.GetDirectoryName(xmlPath);
             saveFileDialog.FileName = Path.GetFileNameWithoutExtension(xmlPath) + ".txt";
         }
