@@ -167,9 +167,16 @@ namespace TextMaster
             }
             else
             {
-                lblStatus.Text = "Done. " + Batch.ExecutingObject.ResultTable.Rows.Count.ToString() + " row(s) in the result.";
-                tabControlResults.SelectedTab = Batch.ReportLines.Rows.Count > 0 ? tpReport : tpResult;
+                lblStatus.Text = "Done: " + Batch.ExecutingObject.ResultTable.Rows.Count.ToString() + " row(s), " + Batch.ExecutingObject.Statistics.LinesProcessed.ToString() + " line(s) processed.";
+                tabControlResults.SelectedTab = Batch.ExecutingObject.ResultTable.Rows.Count == 0 && Batch.ReportLines.Rows.Count > 0 ? tpReport : tpResult;
             }
+            tabControlResults_SelectedIndexChanged(null, EventArgs.Empty);
+        }
+
+        private void tabControlResults_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // Sized when shown: a grid on a hidden tab page measures no cells.
+            ((DataGridView)tabControlResults.SelectedTab.Controls[0]).AutoResizeColumns(DataGridViewAutoSizeColumnsMode.DisplayedCells);
         }
 
         private void SetExecutionThreadPriority(Thread INThread)
@@ -487,6 +494,7 @@ namespace TextMaster
             this.tabControlResults.SelectedIndex = 0;
             this.tabControlResults.Size = new System.Drawing.Size(784, 324);
             this.tabControlResults.TabIndex = 0;
+            this.tabControlResults.SelectedIndexChanged += new System.EventHandler(this.tabControlResults_SelectedIndexChanged);
             // 
             // tpResult
             // 
