@@ -1,0 +1,103 @@
+using System;
+using System.Data;
+using System.IO;
+using NorreLix;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>TMQL file commands and scripts run through TMQLBatch on files written here.</summary>
+    public class CommandTests : IDisposable
+    {
+        private readonly string Dir = TestFiles.NewFolder();
+
+        public void Dispose() { Directory.Delete(Dir, true); }
+
+        private TMQLBatch Run(params string[] Script)
+        {
+            TMQLBatch batch = TestFiles.Run(Dir, Script);
+            Assert.False(batch.ExecutionFailed || !batch.IsParseOK, TestFiles.ErrorText(batch));
+            return batch;
+        }
+
+        private string[] Lines(string Name) { return File.ReadAllLines(Path.Combine(Dir, Name)); }
+
+        [Fact]
+        public void HSplitByOneAndTwoKeys()
+        {
+            string tmc = TestFiles.Delimited(Dir, "people", "City,Name,Age", "Paris,Ann,30", "Rome,Bob,40", "Paris,Cid,30");
+            DataTable files = Run("TMHSPLIT City FROM " + tmc).ExecutingObject.ResultTable;
+            Assert.Equal(2, files.Rows.Count);
+            Assert.Equal(Path.Combine(Dir, "people_Paris.txt"), files.Rows[0][0]);
+            Assert.Equal("3", files.Rows[0][1]);
+            Assert.Equal("2", files.Rows[1][1]);
+            Assert.Equal(new[] { "City,Name,Age", "Paris,Ann,30", "Paris,Cid,30" }, Lines("people_Paris.txt"));
+            Assert.Equal(new[] { "City,Name,Age", "Rome,Bob,40" }, Lines("people_Rome.txt"));
+
+            files = Run("TMHSPLIT City, Age FROM " + tmc).ExecutingObject.ResultTable;
+            Assert.Equal(Path.Combine(Dir, "people_Paris_30.txt"), files.Rows[0][0]);
+            Assert.Equal("3", files.Rows[0][1]);
+            Assert.Equal(new[] { "City,Name,Age", "Rome,Bob,40" }, Lines("people_Rome_40.txt"));
+        }
+
+        [Fact]
+        public void DeDupKeepsFirstLineOfEachKey()
+        {
+            string tmc = TestFiles.Delimited(Dir, "people", "City,Name", "Paris,Ann", "Rome,Bob", "Paris,Cid");
+            Run("TMDEDUP City FROM " + tmc);
+            Assert.Equal(new[] { "City,Name", "Paris,Ann", "Rome,Bob" }, Lines("people.txt"));
+        }
+
+        [Fact]
+        public void VJoinAppendsSecondFilesDataLines()
+        {
+            string first = TestFiles.Delimited(Dir, "first", "City,Name", "Paris,Ann");
+            string second = TestFiles.Delimited(Dir, "second", "City,Name", "Rome,Bob", "Oslo,Cid");
+            Run("TMVJOIN " + first + " FROM " + second);
+            Assert.Equal(new[] { "City,Name", "Paris,Ann", "Rome,Bob", "Oslo,Cid" }, Lines("first.txt"));
+        }
+
+        [Fact]
+        public void KeepDigitsInFixField()
+        {
+            string tmc = TestFiles.Fix(Dir, "codes", "Code 6|Name 4", "A1-2B3John", "x9 y  Mary");
+            Run("TMKEEP Code DIGITS FROM " + tmc);
+            Assert.Equal(new[] { "123   John", "9     Mary" }, Lines("codes.txt"));
+        }
+
+        [Fact]
+        public void CopyTakesTmcAlongAndDeleteRemovesFile()
+        {
+            string from = TestFiles.DataFile(TestFiles.Delimited(Dir, "people", "City,Name", "Paris,Ann"));
+            string into = Path.Combine(Dir, "copy.txt");
+            Run("TMFILE COPY " + from + " INTO " + into, "TMFILE DELETE " + from);
+            Assert.False(File.Exists(from));
+            Assert.Equal(new[] { "City,Name", "Paris,Ann" }, Lines("copy.txt"));
+            TMConnection copy = new TMConnection();
+            copy.LoadProfile(Path.Combine(Dir, "copy.tmc"));
+            Assert.Equal(into, copy.ConnectionString);
+        }
+
+        [Fact]
+        public void ScriptWithVariableSelectAssignAndReport()
+        {
+            string tmc = TestFiles.Delimited(Dir, "people", "City,Name", "Paris,Ann", "Rome,Bob", "Paris,Cid");
+            TMQLBatch batch = Run("STRING _city = 'Paris'", "SELECT * FROM " + tmc + " WHERE City = _city", "_city = 'Ro' + 'me'", "REPORT 'City: ' + _city");
+            Assert.Equal("2", batch.Statistics.Rows[1][3]);
+            Assert.Equal("City: Rome", batch.ReportLines.Rows[0][0]);
+        }
+
+        [Fact]
+        public void ErrorStopsBatchOnlyWhenItsConditionHolds()
+        {
+            TMQLBatch batch = Run("INT _n = 3", "ERROR 'too many: ' + _n WHERE _n > 5", "REPORT 'checked'");
+            Assert.Equal("checked", batch.ReportLines.Rows[0][0]);
+
+            batch = TestFiles.Run(Dir, "INT _n = 3", "ERROR 'too many: ' + _n WHERE _n > 2", "REPORT 'checked'");
+            Assert.True(batch.ExecutionFailed);
+            Assert.Equal("CUSTOM ", batch.Errors.Rows[0][4]);
+            Assert.Equal("too many: 3", batch.Errors.Rows[0][5]);
+            Assert.Equal(0, batch.ReportLines.Rows.Count);
+        }
+    }
+}
