@@ -446,7 +446,7 @@ namespace NorreLix
         }
 
         /// <summary>The file's encoding for writing: UTF-8 writes its byte order mark only when the data file has one.</summary>
-        private System.Text.Encoding WriteEncoding()
+        internal System.Text.Encoding WriteEncoding()
         {
             if (TMCFileEncoding.CodePage != 65001) return TMCFileEncoding;
             byte[] head = new byte[3];

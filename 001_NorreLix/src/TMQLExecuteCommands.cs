@@ -29,7 +29,7 @@ namespace NorreLix
                     }
                     // Key values name the files, so FIX padding is cut off.
                     List<string> keyRow = KeyRow(Statement, true);
-                    hSplit.GetStreamWriter(keyRow, conn.TMCFileEncoding).WriteLine(conn.CurrentLine);
+                    hSplit.GetStreamWriter(keyRow, conn.WriteEncoding()).WriteLine(conn.CurrentLine);
                     Statistics.LinesProcessed++;
                 }
             }
