@@ -74,7 +74,7 @@ namespace TextMaster
             "",
             "How do I read a file with a query?",
             "1. Make a connection for it with the connection wizard (Connection, New): choose fixed-width or delimited, define the fields and save.",
-            "2. Choose to view the data, or open the query window and type",
+            "2. Choose to view the data, or open the query window (Tools, Query) and type",
             "    select * from <path of the .tmc file>",
             "3. Run the query; the rows are shown in the result grid.",
             "",
@@ -82,7 +82,7 @@ namespace TextMaster
             "Select it on its tab and choose Export from the Log or Profile menu. Choose the delimiter and click Export.",
             "",
             "How do I get example files?",
-            "Choose Load Test Data and a folder. The sample files are copied there, each with its connection."};
+            "In the Tools menu choose Load Test Data and a folder. The sample files are copied there, each with its connection."};
             // 
             // btnClose
             // 
