@@ -64,6 +64,7 @@ namespace TextMaster
         /// </summary>
         public string QueryFileName = "";
         private string RunError = "";
+        private bool RunExecuted = false;
 
         public TMQL()
         {
@@ -101,6 +102,7 @@ namespace TextMaster
             btnExecute.Enabled = false;
             lblStatus.Text = "Executing...";
             RunError = "";
+            RunExecuted = false;
             QueryThread = new Thread(delegate() { RunBatch(lines); });
             QueryThread.IsBackground = true;
             SetExecutionThreadPriority(QueryThread);
@@ -119,6 +121,7 @@ namespace TextMaster
                         Batch.LoadBackup();
                         Batch.Backup();
                     }
+                    RunExecuted = true;
                     Batch.Execute();
                     if (Batch.Transactional && Batch.ExecutionFailed)
                     {
@@ -160,9 +163,9 @@ namespace TextMaster
                 lblStatus.Text = "Failed: " + RunError;
                 tabControlResults.SelectedTab = tpActivity;
             }
-            else if (Batch.Errors.Rows.Count > 0 || !Batch.IsParseOK || Batch.ExecutionFailed)
+            else if (!RunExecuted || Batch.ExecutionFailed)
             {
-                lblStatus.Text = (Batch.IsParseOK ? "Execution failed" : "Parse failed") + (Batch.Transactional && Batch.IsParseOK ? " (files restored)." : ".");
+                lblStatus.Text = RunExecuted ? (Batch.Transactional ? "Execution failed, files restored." : "Execution failed.") : "Parse failed.";
                 tabControlResults.SelectedTab = tpErrors;
             }
             else
