@@ -68,13 +68,13 @@ namespace Tests
         static void PressOK(Form dialog) { ((Button)dialog.Controls.Find("btnOK", true)[0]).PerformClick(); }
 
         /// <summary>
-        /// A Form1 started as the program starts it (its grids bind to their tables once shown),
-        /// with the evaluation notice closed.
+        /// A Form1 as the jobs find it, without Form1_Load: the start-up check runs against the test
+        /// host's folder, whose trial may be over. A binding context binds the grids as showing does.
         /// </summary>
         static Form1 Started()
         {
             Form1 f = new Form1();
-            Answering(() => { f.Show(); Application.DoEvents(); }, null, "EvaluationVersion");
+            f.BindingContext = new BindingContext();
             return f;
         }
 
@@ -98,15 +98,39 @@ namespace Tests
             return string.Concat(Enumerable.Range(1, n).Select(i => (prefix + i.ToString("D4")).PadRight(width, 'x') + "\n"));
         }
 
-        [Fact]
-        public void Startup_ShowsEvaluationNoticeAndRunsInTrial()
+        static void AnswerNo(Form box)
         {
+            foreach (Control c in box.Controls)
+            {
+                if (c is Button && c.Text.Replace("&", "") == "No") ((Button)c).PerformClick();
+            }
+        }
+
+        /// <summary>
+        /// Without keys the start shows the evaluation notice; inside the 30 days (counted from the
+        /// program folder, here the test host's) the program runs, after them it asks and a No ends it.
+        /// </summary>
+        [Fact]
+        public void Startup_EvaluationNoticeAndTrial()
+        {
+            int daysLeft = 30 - (DateTime.Now - Directory.GetCreationTime(Application.StartupPath)).Days;
+            Assert.False(File.Exists(Path.Combine(Application.StartupPath, "LSCK0001.TML")));
             Form1 f = new Form1();
-            List<string> seen = Answering(() => { f.Show(); Application.DoEvents(); }, null, "EvaluationVersion", "MessageBoxForm");
-            Assert.Equal(new[] { "EvaluationVersion" }, seen.Distinct().ToArray());
-            Assert.False(Get<bool>(f, "ExitApp"));
+            List<string> seen = Answering(() => { f.Show(); Application.DoEvents(); },
+                box => { if (box is EvaluationVersion) box.Close(); else AnswerNo(box); }, "EvaluationVersion", "MessageBoxForm");
+            Assert.Equal("EvaluationVersion", seen[0]);
+            if (daysLeft >= 0)
+            {
+                Assert.Equal(new[] { "EvaluationVersion" }, seen.ToArray());
+                Assert.False(f.IsDisposed);
+                f.Dispose();
+            }
+            else
+            {
+                Assert.Equal(new[] { "EvaluationVersion", "MessageBoxForm" }, seen.ToArray());
+                Assert.True(f.IsDisposed);
+            }
             Assert.True(Directory.Exists(Path.Combine(Application.UserAppDataPath, "Query")));
-            f.Dispose();
         }
 
         [Fact]
@@ -248,8 +272,7 @@ namespace Tests
                 Click(f, "deleteEntryToolStripMenuItem_Click");
                 log = new DataSet();
                 log.ReadXml(Path.Combine(dir, "Daily.xml"));
-                // Mono's grid may also save an empty row it added on its own (see the report)
-                Assert.Equal(1, log.Tables["Entry"].Rows.Cast<DataRow>().Count(r => !r.IsNull("FileName")));
+                Assert.Equal(1, log.Tables["Entry"].Rows.Count);
             });
         }
 
