@@ -1,55 +1,16 @@
 using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace TextMaster
 {
     /// <summary>
     /// Frequently asked questions.
     /// </summary>
-    public class OnLineHelp : Form
+    public class OnLineHelp : TextWindow
     {
-        private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.TextBox txtText;
-        private System.Windows.Forms.Button btnClose;
-
         public OnLineHelp()
         {
-            InitializeComponent();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
-        private void btnClose_Click(object sender, EventArgs e)
-        {
-            this.Close();
-        }
-
-        private void InitializeComponent()
-        {
-            this.txtText = new System.Windows.Forms.TextBox();
-            this.btnClose = new System.Windows.Forms.Button();
-            this.SuspendLayout();
-            // 
-            // txtText
-            // 
-            this.txtText.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-            this.txtText.BackColor = System.Drawing.SystemColors.Window;
-            this.txtText.Location = new System.Drawing.Point(12, 12);
-            this.txtText.Multiline = true;
-            this.txtText.Name = "txtText";
-            this.txtText.ReadOnly = true;
-            this.txtText.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.txtText.Size = new System.Drawing.Size(576, 401);
-            this.txtText.TabStop = false;
+            this.Name = "OnLineHelp";
+            this.Text = "TextMaster FAQ";
             this.txtText.Lines = new string[] {
             "Which files can TextMaster read?",
             "Plain text files with one record per line, either fixed-width or delimited by a TAB, comma, semicolon, pipe or another single character.",
@@ -71,30 +32,6 @@ namespace TextMaster
             "",
             "How long can TextMaster be evaluated?",
             "For 30 days from installation. After that a registration key is needed; Registration in the Help menu shows whether this copy is registered."};
-            // 
-            // btnClose
-            // 
-            this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnClose.Location = new System.Drawing.Point(513, 425);
-            this.btnClose.Name = "btnClose";
-            this.btnClose.Size = new System.Drawing.Size(75, 23);
-            this.btnClose.TabIndex = 0;
-            this.btnClose.Text = "Close";
-            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
-            // 
-            // OnLineHelp
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.btnClose;
-            this.ClientSize = new System.Drawing.Size(600, 460);
-            this.Controls.Add(this.txtText);
-            this.Controls.Add(this.btnClose);
-            this.Name = "OnLineHelp";
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "TextMaster FAQ";
-            this.ResumeLayout(false);
-            this.PerformLayout();
         }
     }
 }
