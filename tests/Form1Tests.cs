@@ -277,6 +277,39 @@ namespace Tests
         }
 
         [Fact]
+        public void LogSetup_NameAndFolderTypedInNewRow_CreateTheLog()
+        {
+            WithSetup("SetupLogs.xml", "Logs", () =>
+            {
+                string dir = Path.Combine(Folder("newlog"), "logs");
+                Form1 f = Started();
+                f.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, "Form1_Load");
+                f.Show();
+                Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
+                Call(f, "RefreshLogsSetup");
+                DataGridView logs = Get<DataGridView>(f, "dataGridView4");
+                logs.Focus();
+                // as a user: the new row's Name, Tab to Path, then down to the next row
+                logs.CurrentCell = logs.Rows[0].Cells[0];
+                logs.BeginEdit(true);
+                logs.EditingControl.Text = "Daily";
+                logs.CurrentCell = logs.Rows[0].Cells[1];
+                logs.BeginEdit(true);
+                logs.EditingControl.Text = dir;
+                logs.CurrentCell = logs.Rows[logs.NewRowIndex].Cells[0];
+
+                Assert.True(File.Exists(Path.Combine(dir, "Daily.xml")));
+                DataSet setup = new DataSet();
+                setup.ReadXml(Path.Combine(Application.UserAppDataPath, "SetupLogs.xml"));
+                Assert.Equal("Daily", setup.Tables["Log"].Rows[0]["Name"]);
+                Assert.Equal(1, Get<DataSet>(f, "dataSet1").Tables["Log"].Rows.Count);
+                // nothing left unsaved, so closing asks nothing
+                Get<DataSet>(f, "dataSet1").AcceptChanges();
+                f.Dispose();
+            });
+        }
+
+        [Fact]
         public void ProfileEntry_AddThenSearchFindsIt()
         {
             WithSetup("SetupProfiles.xml", "Profiles", () =>
