@@ -13,83 +13,54 @@ namespace NorreLix
         /// </summary>
         private void ExecuteHSplit(TMQLParser Statement)
         {
-            Statistics.StartTime = DateTime.Now;
             TMConnection conn = Statement.Connection;
             TMHSplitTemp hSplit = new TMHSplitTemp(Statement);
-            conn.Open(true);
+            hSplit.ContainsHeader = conn.ColumnNamesInFirstLine;
+            System.Text.Encoding encoding = conn.WriteEncoding();
             try
             {
-                hSplit.ContainsHeader = conn.ColumnNamesInFirstLine;
-                hSplit.Header = conn.NamesLine;
-                while (conn.ReadNextLineParsed())
+                ScanLines(conn, null, null, delegate(string[] Values, string Line)
                 {
-                    if (SkipInvalid(conn))
-                    {
-                        continue;
-                    }
+                    // the names line is read when ScanLines opens the file
+                    hSplit.Header = conn.NamesLine;
                     // Key values name the files, so FIX padding is cut off.
-                    List<string> keyRow = KeyRow(Statement, true);
-                    hSplit.GetStreamWriter(keyRow, conn.WriteEncoding()).WriteLine(conn.CurrentLine);
-                    Statistics.LinesProcessed++;
-                }
+                    hSplit.GetStreamWriter(KeyRow(Statement, true), encoding).WriteLine(Line);
+                    return true;
+                });
             }
             finally
             {
-                conn.Close();
                 hSplit.CloseStreamWriters();
             }
             ResultTable = hSplit.FileComponents;
-            Statistics.EndTime = DateTime.Now;
         }
 
         /// <summary>TMDEDUP: keeps the first line of each key and rewrites the file.</summary>
         private void ExecuteDeDup(TMQLParser Statement)
         {
             TMDeDupTemp deDup = new TMDeDupTemp(Statement);
-            RewriteFile(Statement.Connection, delegate(TMConnection conn, StreamWriter sw)
-            {
-                if (deDup.IsIn(KeyRow(Statement, false)))
-                {
-                    Statistics.LinesProcessed++;
-                }
-                else
-                {
-                    sw.WriteLine(conn.CurrentLine);
-                }
-            });
+            // a line whose key was seen before is removed, as DELETE removes the lines its WHERE matches
+            RewriteFile(Statement.Connection, delegate(string[] Values) { return deDup.IsIn(KeyRow(Statement, false)); },
+                delegate(string[] Values, string Line) { return null; });
         }
 
         /// <summary>TMVJOIN: appends the data lines of the second connection's file to the first's.</summary>
         private void ExecuteVJoin(TMQLParser Statement)
         {
-            Statistics.StartTime = DateTime.Now;
             TMConnection target = Statement.Connection;
             TMConnection source = Statement.SecondConnection;
             if (target.Type.ToUpper() != source.Type.ToUpper() || target.ExpectedLineLength != source.ExpectedLineLength)
             {
                 throw new ApplicationException("TMVJOIN: " + Statement.ConnectionPath + " and " + Statement.SecondConnectionPath + " differ in type or line length.");
             }
-            source.Open(true);
-            try
+            using (StreamWriter sw = target.OpenAppend())
             {
-                using (StreamWriter sw = target.OpenAppend())
+                ScanLines(source, null, null, delegate(string[] Values, string Line)
                 {
-                    while (source.ReadNextLineParsed())
-                    {
-                        if (SkipInvalid(source))
-                        {
-                            continue;
-                        }
-                        sw.WriteLine(source.CurrentLine);
-                        Statistics.LinesProcessed++;
-                    }
-                }
+                    sw.WriteLine(Line);
+                    return true;
+                });
             }
-            finally
-            {
-                source.Close();
-            }
-            Statistics.EndTime = DateTime.Now;
         }
 
         /// <summary>
@@ -111,14 +82,13 @@ namespace NorreLix
             keeper.KeepIndex = 0;
             keeper.Start = 1;
             int fieldInd = Statement.Output.Item(0).INFieldInd;
-            RewriteFile(Statement.Connection, delegate(TMConnection conn, StreamWriter sw)
+            RewriteFile(Statement.Connection, null, delegate(string[] Values, string Line)
             {
-                TMField field = conn.FieldArray[fieldInd];
+                TMField field = Statement.Connection.FieldArray[fieldInd];
                 keeper.Length = field.Text.Length;
                 keeper.RetriveFixText(field.Text);
                 field.Text = keeper.Text;
-                sw.WriteLine(conn.BuildLine());
-                Statistics.LinesProcessed++;
+                return Statement.Connection.BuildLine();
             });
         }
 
@@ -128,20 +98,18 @@ namespace NorreLix
         /// </summary>
         private void ExecuteTMFile(TMQLParser Statement)
         {
-            Statistics.StartTime = DateTime.Now;
             string verb = Statement.CommandParsed.CommandPlus.ToUpper();
-            string fromFile = FileArgument(Statement.CommandParsed.From);
+            string fromFile = TMQLParser.FileArgument(Statement.CommandParsed.From.Trim());
             if (verb == "DELETE")
             {
                 File.Delete(fromFile);
-                Statistics.EndTime = DateTime.Now;
                 return;
             }
             if (Statement.CommandParsed.Into == null)
             {
                 throw new ApplicationException("TMFILE " + verb + ": INTO is missing.");
             }
-            string intoFile = FileArgument(Statement.CommandParsed.Into);
+            string intoFile = TMQLParser.FileArgument(Statement.CommandParsed.Into.Trim());
             // A new name alone renames the file in its own folder.
             if (verb == "RENAME" && Path.GetDirectoryName(intoFile) == string.Empty)
             {
@@ -176,49 +144,30 @@ namespace NorreLix
                     File.Delete(fromTmc);
                 }
             }
-            Statistics.EndTime = DateTime.Now;
         }
 
         /// <summary>STRING|INT|... _name = value: declares a batch variable (the value without its quotes).</summary>
         private void ExecuteDeclare(TMQLParser Statement)
         {
-            Statistics.StartTime = DateTime.Now;
-            if (BatchVariables == null)
-            {
-                BatchVariables = new TMQLBatchVariables();
-            }
             string value = Statement.Expression.Trim();
             if (value.Length > 1 && (value[0] == '\'' || value[0] == '"') && value[value.Length - 1] == value[0])
             {
                 value = value.Substring(1, value.Length - 2);
             }
             BatchVariables.Add(Statement.VariableName, Statement.VariableType, BoolLiteral(Statement.VariableType, value));
-            Statistics.EndTime = DateTime.Now;
         }
 
         /// <summary>_name = expr: gives a declared variable the value of the expression.</summary>
         private void ExecuteAssign(TMQLParser Statement)
         {
-            Statistics.StartTime = DateTime.Now;
-            if (BatchVariables == null)
-            {
-                BatchVariables = new TMQLBatchVariables();
-            }
             string value = EvaluateText(Statement.Expression);
             BatchVariables.Update(Statement.VariableName, BoolLiteral(BatchVariables.VarType(Statement.VariableName), value));
-            Statistics.EndTime = DateTime.Now;
         }
 
         /// <summary>REPORT expr: adds the value to BatchReport.</summary>
         private void ExecuteReport(TMQLParser Statement)
         {
-            Statistics.StartTime = DateTime.Now;
-            if (BatchReport == null)
-            {
-                BatchReport = new List<string>();
-            }
             BatchReport.Add(EvaluateText(Statement.Expression));
-            Statistics.EndTime = DateTime.Now;
         }
 
         /// <summary>
@@ -227,71 +176,10 @@ namespace NorreLix
         /// </summary>
         private void ExecuteError(TMQLParser Statement)
         {
-            Statistics.StartTime = DateTime.Now;
             if (Statement.Where == null || EvaluateCondition(Statement.Where))
             {
                 throw new ApplicationException("ERROR:<!>" + EvaluateText(Statement.Expression));
             }
-            Statistics.EndTime = DateTime.Now;
-        }
-
-        /// <summary>
-        /// Rewrites the connection's file through a temporary file: the names line is kept, invalid
-        /// lines (with SkipInvalidLine) are copied as they are, every other line goes to WriteLine.
-        /// </summary>
-        private void RewriteFile(TMConnection conn, Action<TMConnection, StreamWriter> WriteLine)
-        {
-            Statistics.StartTime = DateTime.Now;
-            string tempFile;
-            conn.Open(true);
-            StreamWriter sw = null;
-            try
-            {
-                sw = conn.CreateTempWriter(out tempFile);
-                try
-                {
-                    if (conn.ColumnNamesInFirstLine)
-                    {
-                        sw.WriteLine(conn.NamesLine);
-                    }
-                    while (conn.ReadNextLineParsed())
-                    {
-                        if (SkipInvalid(conn))
-                        {
-                            sw.WriteLine(conn.CurrentLine);
-                        }
-                        else
-                        {
-                            WriteLine(conn, sw);
-                        }
-                    }
-                }
-                catch
-                {
-                    sw.Close();
-                    File.Delete(tempFile);
-                    throw;
-                }
-                sw.Close();
-            }
-            finally
-            {
-                conn.Close();
-            }
-            conn.ReplaceWith(tempFile);
-            Statistics.EndTime = DateTime.Now;
-        }
-
-        /// <summary>Counts the line read last; true when it is invalid and SkipInvalidLine leaves it out of the work.</summary>
-        private bool SkipInvalid(TMConnection conn)
-        {
-            Statistics.LinesScanned++;
-            if (conn.CurrentLineValid)
-            {
-                return false;
-            }
-            Statistics.LinesInvalid++;
-            return conn.SkipInvalidLine;
         }
 
         /// <summary>The key field values of the line read last, in the order of Statement.Output.</summary>
@@ -304,17 +192,6 @@ namespace NorreLix
                 keyRow.Add(Trim ? text.Trim() : text);
             }
             return keyRow;
-        }
-
-        /// <summary>A TMFILE path, without the trailing "(...)" that TMQLBatch also strips.</summary>
-        private static string FileArgument(string FileName)
-        {
-            FileName = FileName.Trim();
-            if (FileName.EndsWith(")") && FileName.LastIndexOf("(") > 0)
-            {
-                FileName = FileName.Substring(0, FileName.LastIndexOf("(")).Trim();
-            }
-            return FileName;
         }
 
         /// <summary>bool values are stored lower-case, so VariableDefinitions writes C#'s true/false.</summary>

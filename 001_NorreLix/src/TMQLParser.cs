@@ -774,7 +774,7 @@ namespace NorreLix
         }
 
         /// <summary>A TMFILE file name without trailing (parameters), as TMQLBatch reads it.</summary>
-        private static string FileArgument(string FileName)
+        internal static string FileArgument(string FileName)
         {
             return FileName.EndsWith(")") && FileName.LastIndexOf("(") > 0 ? FileName.Substring(0, FileName.LastIndexOf("(")).Trim() : FileName;
         }
