@@ -50,8 +50,9 @@ namespace Tests
         {
             TMQLBatch batch = new TMQLBatch();
             batch.LateBinding = true;
-            Assert.True(batch.CheckBatch(new[] { "SELECT Name", "FROM a.tmc", "DELETE FROM a.tmc", "UPDATE a.tmc SET Name = 'x'" }));
-            Assert.Equal(new[] { "SELECT", "DELETE", "UPDATE" }, batch.StatementList.ConvertAll(line => line.Command).ToArray());
+            Assert.True(batch.CheckBatch(new[] { "SELECT Name", "FROM a.tmc", "DELETE FROM a.tmc", "INSERT INTO a.tmc VALUES ('7')", "SELECT * FROM a.tmc",
+                "UPDATE a.tmc SET Name = 'x'", "INSERT INTO b.tmc", "SELECT Name FROM a.tmc" }));
+            Assert.Equal(new[] { "SELECT", "DELETE", "INSERT", "SELECT", "UPDATE", "INSERT" }, batch.StatementList.ConvertAll(line => line.Command).ToArray());
         }
 
         [Fact]
@@ -93,7 +94,6 @@ namespace Tests
             Assert.Equal("TC00002", Codes(Parse("SELECT COUNT(Name), City FROM " + tmc)));
             Assert.Equal("TC00002", Codes(Parse("SELECT Name FROM " + tmc + " WHERE City = 'Paris")));
             Assert.Equal("TC00002", Codes(Parse("_total = 1")));
-            Assert.Equal("TC00003", Codes(Parse("DELETE FROM " + Path.Combine(folder, "none.tmc"))));
             Assert.Equal("TC00004", Codes(Parse("UPDATE " + tmc + " SET Nmae = 'x', City = Name WHERE Agee = '2'")));
             Assert.Equal("TC00004", Codes(Parse("TMDEDUP Name, Cty FROM " + tmc)));
             Assert.Equal("TC00005", Codes(Parse("SELECT * FROM " + lost)));

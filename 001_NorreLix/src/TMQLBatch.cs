@@ -465,6 +465,10 @@ namespace NorreLix
 
                                             lineIndexFrom = tmpLineCount;
                                             tmpCommand = currentLine;
+                                            if (TMQLCommandName == "INSERT")
+                                            {
+                                                IsExtension = CheckLineForExtensions(currentLine.ToUpper(), currentLine.IndexOf(TMQLCommandName) + 2, InsertExtensions);
+                                            }
 
 
                                         // Indexes 9 and up (ERROR, REPORT, the type keywords and

@@ -488,6 +488,7 @@ namespace GardeZo
             try
             {
                 sqlConn.Open();
+                sqlComm.Connection = sqlConn;
                 sqlComm.CommandText = "SELECT DueDate(@StartDate, @CountryID, @ProvinceID, @NoDays, @Type) as DT";
                 try
                 {
@@ -700,7 +701,7 @@ namespace GardeZo
             }
             else
             {
-                returnConn = null;
+                returnConn = scMain;
             }
 
             if (SetInternalObject)
@@ -708,7 +709,7 @@ namespace GardeZo
                 scMain = returnConn;
             }
 
-            return scMain;
+            return returnConn;
 
 
 
