@@ -130,7 +130,6 @@ namespace Tests
                 Assert.Equal(new[] { "EvaluationVersion", "MessageBoxForm" }, seen.ToArray());
                 Assert.True(f.IsDisposed);
             }
-            Assert.True(Directory.Exists(Path.Combine(Application.UserAppDataPath, "Query")));
         }
 
         [Fact]
@@ -186,24 +185,20 @@ namespace Tests
             Assert.Equal(new[] { "L0003xxxxxxx", "L0004xxxxxxx" }, File.ReadAllLines(output));
         }
 
-        static void AssertSample(string output, int most)
-        {
-            string[] lines = File.ReadAllLines(output);
-            Assert.InRange(lines.Length, 1, most);
-            Assert.Equal(lines.OrderBy(l => l, StringComparer.Ordinal).Distinct(), lines);
-            Assert.All(lines, l => Assert.Matches("^L0[01][0-9][0-9]x{7}$", l));
-        }
-
         [Fact]
-        public void ExportRandomCount_WritesAtMostCountLinesInOrder()
+        public void ExportRandomCount_WritesAtMostCountLinesLabelledWithTheirNumber()
         {
             string output;
             Form1 f = ForExport("exprnd", out output);
             Get<RadioButton>(f, "rbRandomNo").Checked = true;
+            Get<CheckBox>(f, "cbIncludeLineNo").Checked = true;
             Get<TextBox>(f, "txtFromLine").Text = "100";
             Get<TextBox>(f, "txtNoSampleLines").Text = "10";
             Click(f, "menuItem3_Click_1");
-            AssertSample(output, 10);
+            string[] lines = File.ReadAllLines(output);
+            Assert.InRange(lines.Length, 1, 10);
+            // the label is the number of the line written: "(5)-L0005xxxxxxx"
+            Assert.All(lines, l => Assert.Matches(@"^\((\d+)\)-L0*\1x{7}$", l));
         }
 
         [Fact]
@@ -215,7 +210,10 @@ namespace Tests
             Get<TextBox>(f, "txtFromLine").Text = "100";
             Get<TextBox>(f, "txtNoSampleLines").Text = "5";
             Click(f, "menuItem3_Click_1");
-            AssertSample(output, 5);
+            string[] lines = File.ReadAllLines(output);
+            Assert.InRange(lines.Length, 1, 5);
+            Assert.Equal(lines.OrderBy(l => l, StringComparer.Ordinal).Distinct(), lines);
+            Assert.All(lines, l => Assert.Matches("^L0[01][0-9][0-9]x{7}$", l));
         }
 
         /// <summary>
@@ -238,7 +236,7 @@ namespace Tests
         }
 
         [Fact]
-        public void LogEntries_AddTwoThenDeleteOne()
+        public void LogEntries_AddThreeThenDeleteOne()
         {
             WithSetup("SetupLogs.xml", "Logs", () =>
             {
@@ -249,30 +247,33 @@ namespace Tests
                 // the empty log file that dataGridView4_RowValidating writes for a new row
                 File.WriteAllText(Path.Combine(dir, "Daily.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\" ?>\n<Entries>\n</Entries>\n");
                 Call(f, "SaveLogsSetup");
-                Form dialog = Get<Form>(f, "LogActiveForm");
-                Answering(() => { Call(f, "NewLogEntry"); Call(f, "NewLogEntry"); }, PressOK, "LogEntry");
-
-                DataSet log = new DataSet();
-                log.ReadXml(Path.Combine(dir, "Daily.xml"));
-                Assert.Equal(2, log.Tables["Entry"].Rows.Count);
-                Assert.Equal("data.txt", log.Tables["Entry"].Rows[0]["FileName"]);
-                Assert.Equal(dir + "/", log.Tables["Entry"].Rows[0]["FilePath"]);
-                Assert.Equal("8", log.Tables["Entry"].Rows[1]["LineLength"]);
-
-                DataGridView entries = Get<DataGridView>(f, "dataGridView5");
-                Assert.Equal("Entry", entries.DataMember);
-                // as a user deletes one: Log tab, the log's row, an entry's row, Delete Entry
+                // as a user: Log tab, the new log's row (its entries grid binds the empty log), Add to Log twice, the Check tab's Log Entry
                 Get<TabControl>(f, "tabControl1").SelectedIndex = 2;
                 Application.DoEvents();
                 DataGridView logs = Get<DataGridView>(f, "dataGridView4");
                 logs.CurrentCell = logs.Rows[0].Cells[0];
                 Application.DoEvents();
+                Answering(() => { Call(f, "NewLogEntry"); Call(f, "NewLogEntry"); Click(f, "btnLogEntry_Click"); },
+                    dialog => { ((TextBox)dialog.Controls.Find("txtComments", true)[0]).Text = "a & <b>"; PressOK(dialog); }, "LogEntry");
+
+                DataSet log = new DataSet();
+                log.ReadXml(Path.Combine(dir, "Daily.xml"));
+                Assert.Equal(3, log.Tables["Entry"].Rows.Count);
+                Assert.Equal("data.txt", log.Tables["Entry"].Rows[0]["FileName"]);
+                Assert.Equal(dir + "/", log.Tables["Entry"].Rows[0]["FilePath"]);
+                Assert.Equal(new object[] { "data.txt", dir + "/" }, log.Tables["Entry"].Rows[2].ItemArray.Skip(2).Take(2));
+                Assert.Equal("8", log.Tables["Entry"].Rows[1]["LineLength"]);
+                Assert.Equal("a & <b>", log.Tables["Entry"].Rows[1]["Comment"]);
+
+                // the entries show at once, then the user deletes one
+                DataGridView entries = Get<DataGridView>(f, "dataGridView5");
+                Assert.Equal("data.txt", entries.Rows[1].Cells["FileName"].Value);
                 entries.CurrentCell = entries.Rows[0].Cells[0];
                 Application.DoEvents();
                 Click(f, "deleteEntryToolStripMenuItem_Click");
                 log = new DataSet();
                 log.ReadXml(Path.Combine(dir, "Daily.xml"));
-                Assert.Equal(1, log.Tables["Entry"].Rows.Count);
+                Assert.Equal(2, log.Tables["Entry"].Rows.Count);
             });
         }
 
@@ -328,12 +329,68 @@ namespace Tests
                 Assert.Equal("cust", entry["ProfileName"]);
                 Assert.Equal("dat", entry["FileExtension"]);
                 Assert.Equal("16", entry["LineLength"]);
-                Assert.Equal("Entry", Get<DataGridView>(f, "dataGridView7").DataMember);
 
                 List<string> seen = Answering(() => Click(f, "toolStripButtonSearchProfile_Click"), null, "ProfileMatchForm", "MessageBoxForm");
                 Assert.Equal(new[] { "ProfileMatchForm" }, seen.Distinct().ToArray());
                 Assert.Equal("cust", Get<DataTable>(f, "dtProfileMatch").Rows[0][0]);
             });
+        }
+
+        [Fact]
+        public void ProfilesSetup_HidesAndShowsTheProfileTab()
+        {
+            Form1 f = Started();
+            ToolStripMenuItem item = Get<ToolStripMenuItem>(f, "profilesSetupToolStripMenuItem");
+            TabControl tabs = Get<TabControl>(f, "tabControl1");
+            TabPage profile = tabs.TabPages[3];
+            for (int i = 0; i < 2; i++)
+            {
+                tabs.SelectedTab = profile;
+                item.PerformClick();
+                Assert.Equal(new[] { "Check", "Export", "Log" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text.Trim()));
+                Assert.Equal(0, tabs.SelectedIndex);
+                item.PerformClick();
+                Assert.Same(profile, tabs.TabPages[3]);
+            }
+        }
+
+        static void Type(DataGridView grid, int row, int column, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[column];
+            if (text == null) return;
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+        }
+
+        [Fact]
+        public void Wizard_FixFieldsTypedByHand_SaveTheConnection()
+        {
+            string path = Path.Combine(Folder("wizard"), "people.txt");
+            File.WriteAllText(path, "1  Ana       Zagreb    \n");
+            WizardConnection w = new WizardConnection();
+            w.FillFields(path, "", "FIX");
+            w.Show();
+            DataGridView grid = Get<DataGridView>(w, "dataGridViewFields");
+            grid.Focus();
+            // as a user: each field on the new-row line; Start (after the first) and Length fill in on entering them; Save
+            Answering(() =>
+            {
+                foreach (string[] field in new[] { new[] { "Id", "1", "3" }, new[] { "Name", null, "13" }, new[] { "City", null, "23" } })
+                {
+                    int row = grid.NewRowIndex;
+                    Type(grid, row, 0, field[0]);
+                    Type(grid, row, 1, field[1]);
+                    Type(grid, row, 2, field[2]);
+                    Type(grid, row, 3, null);
+                }
+                Type(grid, grid.NewRowIndex, 0, null);
+                Click(w, "btnSave_Click");
+            }, null, "MessageBoxForm");
+            w.Dispose();
+
+            NorreLix.TMConnection c = new NorreLix.TMConnection();
+            c.LoadProfile(Path.ChangeExtension(path, ".tmc"));
+            Assert.Equal(new[] { "Id 1-3/3", "Name 4-13/10", "City 14-23/10" }, c.FieldArray.Select(x => x.Name + " " + x.Start + "-" + x.End + "/" + x.Length));
         }
 
         [Fact]

@@ -873,10 +873,8 @@ namespace TextMaster
                     dt = dataSetLog.Tables[0].NewRow();
                     dt[0] = DateTime.Now.ToShortDateString();
                     dt[1] = DateTime.Now.ToShortTimeString();
-                    // Index 2 is the FileName column, but fPath is written here, and fName goes to
-                    // index 3 (FilePath).
-                    dt[2] = fPath;
-                    dt[3] = fName;
+                    dt[2] = fName;
+                    dt[3] = fPath;
                     dt[4] = dataGridView3.Rows[0].Cells[1].Value.ToString();
                     dt[5] = fType;
                     dt[6] = del;

@@ -1066,14 +1066,13 @@ namespace TextMaster
         {
             if (profilesSetupToolStripMenuItem.Checked) 
             {
-                this.tabControl1.TabPages[3].CreateControl();
-                this.tabControl1.TabPages[3].Show();
+                this.tabControl1.TabPages.Insert(3, this.tbProfile);
             }
             else
             {
-                this.tabControl1.TabPages[3].Hide();
-                // Once the tab page is disposed, calling this again to show it fails.
-                this.tabControl1.TabPages[3].Dispose();
+                // Mono keeps a removed page's index selected, so another tab is chosen first.
+                if (this.tabControl1.SelectedTab == this.tbProfile) this.tabControl1.SelectedIndex = 0;
+                this.tabControl1.TabPages.Remove(this.tbProfile);
             }
         }
 	}

@@ -243,12 +243,12 @@ namespace TextMaster
                         if (fi.Extension != ".tmc")
                         {
                             TMC = new TMConnection();
-                            // The profile path swaps the first occurrence of the extension text in
-                            // the file name, so "a.csv" gives "a.tmc"; existing profile settings
-                            // are loaded first so only the connection string is replaced.
-                            TMC.LoadProfile(fi.DirectoryName + @"\" + fi.Name.Replace(fi.Extension, ".tmc"));
+                            // The profile path takes the file's extension to .tmc, so "a.csv" gives
+                            // "a.tmc"; existing profile settings are loaded first so only the
+                            // connection string is replaced.
+                            TMC.LoadProfile(System.IO.Path.ChangeExtension(fi.FullName, ".tmc"));
                             TMC.ConnectionString = fi.FullName;
-                            TMC.SaveProfile(fi.DirectoryName + @"\" + fi.Name.Replace(fi.Extension, ".tmc"));
+                            TMC.SaveProfile(System.IO.Path.ChangeExtension(fi.FullName, ".tmc"));
                         }
                     }
                     // The count covers copied files only, not profiles created.

@@ -1114,10 +1114,9 @@ namespace TextMaster
                         }
                     }
 
-                    // In random modes a line is written when its number is in the picked set. The
-                    // number tested is CurrentLineNo+1, and CurrentLineNo starts at 1. This does
+                    // In random modes a line is written when its number is in the picked set. This does
                     // not depend on the length filter or on FromLineNo.
-                    if ((rbSequential.Checked == false) && (IsInRandom(myRandomRow, CurrentLineNo+1)  ) )
+                    if ((rbSequential.Checked == false) && (IsInRandom(myRandomRow, CurrentLineNo)  ) )
                     {
                         // Write a copy to the ouput file
                         if ( cbIncludeLineNo .Checked == true)
@@ -1125,7 +1124,7 @@ namespace TextMaster
                             // With the option on, the line number used for the match is prefixed,
                             // as in "(42)-text". The prefix also goes to the preview box and the
                             // output file.
-                            LineRead = "("+System.Convert.ToString (CurrentLineNo+1)+")-"+LineRead;
+                            LineRead = "("+System.Convert.ToString (CurrentLineNo)+")-"+LineRead;
                         }
 
                         // Unlike the sequential path, the random path has no 100-line cap on the

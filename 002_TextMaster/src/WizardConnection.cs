@@ -26,7 +26,7 @@ namespace TextMaster
         private System.Windows.Forms.RadioButton rbFix;
         private System.Windows.Forms.GroupBox gbStep1;
         private System.Windows.Forms.GroupBox gbStep2;
-        private System.Windows.Forms.DataGridView dataGridViewFields;
+        private BoundDataGridView dataGridViewFields;
         private System.Windows.Forms.GroupBox gbStep3;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Button btnSave;
@@ -132,7 +132,7 @@ namespace TextMaster
             this.cbSkipFirstLine = new System.Windows.Forms.CheckBox();
             this.label3 = new System.Windows.Forms.Label();
             this.comboBoxDelimiter = new System.Windows.Forms.ComboBox();
-            this.dataGridViewFields = new System.Windows.Forms.DataGridView();
+            this.dataGridViewFields = new BoundDataGridView();
             this.contextMenuStripFixCutPaste = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.cutNamesOnlyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pasteToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
