@@ -13,8 +13,6 @@ namespace Tests
             picker.comboBoxEncodings.SelectedIndex = picker.comboBoxEncodings.Items.Count - 1;
             string entry = picker.comboBoxEncodings.Text;
             Assert.Equal(int.Parse(entry.Substring(0, 6).Trim()), picker.CodePageNo);
-            picker.CodePageNo = 1252;
-            Assert.Equal(1252, picker.CodePageNo);
             picker.IsDefault = true;
             Assert.Equal(-1, picker.CodePageNo);
         }

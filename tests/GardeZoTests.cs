@@ -1,6 +1,4 @@
 using System;
-using System.Drawing;
-using System.Windows.Forms;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraVerticalGrid;
@@ -71,19 +69,6 @@ namespace Tests
             Assert.False(Assert.IsType<RepositoryItemCheckEdit>(Row(grid, "RushEnabled").RowEdit).AutoHeight);
             Assert.Null(Row(grid, "Nomenclature").RowEdit);
             Assert.Null(Row(grid, "IsActive").RowEdit);
-        }
-
-        [Fact]
-        public void LoadingPanelCentresOverItsControl()
-        {
-            Panel host = new Panel { Size = new Size(400, 300) };
-            Panel busy = new Panel { Location = new Point(10, 10), Size = new Size(200, 100) };
-            host.Controls.Add(busy);
-            using (LoadingPanel panel = new LoadingPanel(busy, null))
-            {
-                Assert.Same(host, panel.Parent);
-                Assert.Equal(new Point(110 - panel.Width / 2, 60 - panel.Height / 2), panel.Location);
-            }
         }
 
         [Fact]

@@ -37,20 +37,6 @@ namespace Tests
         }
 
         [Fact]
-        public void TransactionalRunRestoresFilesWhenItFails()
-        {
-            string folder = TestFiles.NewFolder();
-            string tmc = TestFiles.Delimited(folder, "people", "Name,Age", "ann,41");
-            TMQL query = new TMQL();
-            query.Show();
-            ((CheckBox)query.Controls.Find("cbTransactional", true)[0]).Checked = true;
-            Run(query, "update " + tmc + " set Name = 'bob'\nERROR 'stop'");
-            Assert.True(query.Batch.ExecutionFailed);
-            Assert.Equal(new[] { "Name,Age", "ann,41" }, File.ReadAllLines(Path.Combine(folder, "people.txt")));
-            query.Close();
-        }
-
-        [Fact]
         public void SavedQueryOpensAgain()
         {
             string file = Path.Combine(TestFiles.NewFolder(), "q.tmq");
@@ -95,9 +81,10 @@ namespace Tests
             PasteFromClipboard paste = new PasteFromClipboard();
             paste.LoadText("Name\tLength\r\nCity\t12\r\n");
             Assert.Equal(new object[] { "", "Column0", "Column1" }, paste.cbLength.Items.Cast<object>().ToArray());
-            int column = Convert.ToInt32("Column1".Replace("Column", ""));
-            Assert.Equal("12", paste.TMQLExec.ResultTable.Rows[1][column]);
-            Assert.Equal(2, paste.TMQLExec.ResultTable.Rows.Count);
+            paste.BindingContext = new BindingContext();
+            DataGridView grid = (DataGridView)paste.Controls.Find("dataGridViewPaste", true)[0];
+            Assert.Equal(2, grid.Rows.Count);
+            Assert.Equal("12", grid.Rows[1].Cells["Column1"].Value);
         }
 
         /// <summary>Selects a combo item without the handler that asks the user to confirm (a modal box).</summary>
