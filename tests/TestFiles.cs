@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using NorreLix;
 
+// Windows Forms under Mono (libgdiplus, pango) is not safe to use from several threads at once.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>Data files, their .tmc connections and batch runs for the engine tests.</summary>
