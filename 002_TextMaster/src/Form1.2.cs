@@ -840,8 +840,8 @@ namespace TextMaster
 
                 dataSetLog.Clear();
                 dataSetLog.ReadXml(LogName);
-                // Tables.Count is 0 when the file holds only the empty <Entries/> root. The Entry
-                // table is then defined by hand, so the first row gets these ten columns in this
+                // The designer gives dataSetLog its Entry table, so an empty <Entries/> log is read into
+                // it too; only without a table is it defined by hand, with these ten columns in this
                 // order.
                 if (dataSetLog.Tables.Count == 0)
                 {

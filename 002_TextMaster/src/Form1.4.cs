@@ -105,9 +105,9 @@ namespace TextMaster
                 dataSetLog.Clear();
                 dataSetLog.ReadXml(LogName);
 
-                // When the log file holds no table yet, an "Entry" schema is built and the
-                // dialog's XML is read into it; otherwise a row is appended to the first table by
-                // column position.
+                // dataSetLog holds the designer's "Entry" table, so a row is appended to it by column
+                // position, also for an empty log; only without a table is an "Entry" schema built
+                // and the dialog's XML read into it.
                 if (dataSetLog.Tables.Count == 0)
                 {
                     DataTable dt1 = new DataTable("Entry");
