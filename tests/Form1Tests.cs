@@ -291,13 +291,9 @@ namespace Tests
                 DataGridView logs = Get<DataGridView>(f, "dataGridView4");
                 logs.Focus();
                 // as a user: the new row's Name, Tab to Path, then down to the next row
-                logs.CurrentCell = logs.Rows[0].Cells[0];
-                logs.BeginEdit(true);
-                logs.EditingControl.Text = "Daily";
-                logs.CurrentCell = logs.Rows[0].Cells[1];
-                logs.BeginEdit(true);
-                logs.EditingControl.Text = dir;
-                logs.CurrentCell = logs.Rows[logs.NewRowIndex].Cells[0];
+                Type(logs, 0, 0, "Daily");
+                Type(logs, 0, 1, dir);
+                Type(logs, logs.NewRowIndex, 0, null);
 
                 Assert.True(File.Exists(Path.Combine(dir, "Daily.xml")));
                 DataSet setup = new DataSet();
