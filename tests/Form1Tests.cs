@@ -312,7 +312,7 @@ namespace Tests
             WithSetup("SetupProfiles.xml", "Profiles", () =>
             {
                 string dir = Folder("profile");
-                Form1 f = Checked(Path.Combine(dir, "cust.dat"), Lines("C", 7, 16));
+                Form1 f = Checked(Path.Combine(dir, "cust.dat"), Lines("C", 7, 1200));
                 Call(f, "RefreshProfilesSetup");
                 Get<DataSet>(f, "dataSet2").Tables["Profile"].Rows.Add("Customers", dir);
                 File.WriteAllText(Path.Combine(dir, "Customers.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\" ?>\n<Entries>\n</Entries>\n");
@@ -324,7 +324,7 @@ namespace Tests
                 DataRow entry = profile.Tables["Entry"].Rows[0];
                 Assert.Equal("cust", entry["ProfileName"]);
                 Assert.Equal("dat", entry["FileExtension"]);
-                Assert.Equal("16", entry["LineLength"]);
+                Assert.Equal("1,200", entry["LineLength"]);
 
                 List<string> seen = Answering(() => Click(f, "toolStripButtonSearchProfile_Click"), null, "ProfileMatchForm", "MessageBoxForm");
                 Assert.Equal(new[] { "ProfileMatchForm" }, seen.Distinct().ToArray());

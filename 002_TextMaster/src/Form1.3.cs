@@ -420,7 +420,7 @@ namespace TextMaster
 			}
 			try 
 			{
-				Length = Convert.ToInt32(dataGridView1.Rows[1].Cells[1].Value.ToString());
+				Length = int.Parse(dataGridView1.Rows[1].Cells[1].Value.ToString(), System.Globalization.NumberStyles.Integer | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.CurrentCulture);
 				if (Length <= 0)
 				{
 					MessageBox.Show("Invalid Line length. Profile cannot be determined.","Line Length Error", 
