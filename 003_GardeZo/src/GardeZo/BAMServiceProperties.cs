@@ -685,14 +685,14 @@ namespace GardeZo
                             ExnpConnection.Open();
 
                             //does record exist?
-                            cmdString = "select count(*) from " + TableName + " where DisplaylID = " +
+                            cmdString = "select count(*) from " + TableName + " where HDRDisplayID = " +
                                         intDisplayID.ToString();
                             ExnpCommand = new SqlCommand(cmdString, ExnpConnection);
                             RecordAffected = (int) ExnpCommand.ExecuteScalar();
                             if (RecordAffected > 0)
                             {
                                 //exists. Update
-                                cmdString = "UPDATE " + TableName + " set " + UpdateMapping + "' where DisplayID = " +
+                                cmdString = "UPDATE " + TableName + " set " + UpdateMapping + "' where HDRDisplayID = " +
                                             intDisplayID.ToString();
                             }
                             else
