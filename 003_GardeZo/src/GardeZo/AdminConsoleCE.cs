@@ -57,7 +57,7 @@ namespace GardeZo
                         try
                         {
                             
-                            base.ServiceName = GetScalar("select top 1 [Description] from BAM_Setup_Service_HDR where HDRDisplayID = " + ServiceNoteID + " and LanguageID2 = " + LanguageID).ToString();
+                            base.ServiceName = GetScalar("select top 1 [Description] from BAM_Setup_Service_HDR where HDRDisplayID = " + ServiceID + " and LanguageID2 = " + LanguageID).ToString();
                         }
                         catch
                         {
