@@ -502,6 +502,8 @@ namespace GardeZo
                 }
                 catch
                 {
+                    sqlConn.Close();
+                    throw;
                 }
                 sqlConn.Close();
 
