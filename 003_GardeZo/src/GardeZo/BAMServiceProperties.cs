@@ -764,14 +764,17 @@ namespace GardeZo
                             cmdString = "SELECT " + LoadParam + " FROM " + TableName + " where HDRDisplayID = " + intDisplayID.ToString() + " and LanguageID2 = " + BAMControlEnvironment.LanguageID.ToString();
 
                             if (FromDescription)
-                                cmdString = "SELECT top 1 " + LoadParam + " FROM " + TableName + " where HDRDisplayID = (select top 1 HDRDIsplayID from  BAM_Setup_Service_HDR where Description = @Description and LanguageID2 = " + BAMControlEnvironment.LanguageID.ToString() + ")";
+                                cmdString = "SELECT top 1 " + LoadParam + " FROM " + TableName + " where HDRDisplayID = (select top 1 HDRDIsplayID from  BAM_Setup_Service_HDR where Description = @Description and LanguageID2 = " + BAMControlEnvironment.LanguageID.ToString() + ") and LanguageID2 = @LanguageID2";
 
                             ExnpConnection = new SqlConnection(MSSQLConnectionString);
                             ExnpConnection.Open();
 
                             ExnpCommand = new SqlCommand(cmdString, ExnpConnection);
                             if (FromDescription)
+                            {
                                 ExnpCommand.Parameters.AddWithValue("@Description", strDescription ?? "");
+                                ExnpCommand.Parameters.AddWithValue("@LanguageID2", BAMControlEnvironment.LanguageID);
+                            }
                             myReader = ExnpCommand.ExecuteReader();
 
                             myReader.Read();

@@ -557,7 +557,7 @@ namespace GardeZo
 
                             if (FromDescription)
                             {
-                                strQuery = "SELECT top 1 " + LoadParam + " FROM " + TableName + " where HDRDisplayID = (select top 1 HDRDIsplayID from  BAM_Setup_Service_HDR where Description = @Description and LanguageID2 = " + BAMControlEnvironment.LanguageID.ToString() + ")";
+                                strQuery = "SELECT top 1 " + LoadParam + " FROM " + TableName + " where HDRDisplayID = (select top 1 HDRDIsplayID from  BAM_Setup_Service_HDR where Description = @Description and LanguageID2 = " + BAMControlEnvironment.LanguageID.ToString() + ") and LanguageID2 = @LanguageID2";
                             }
 
                             objDBCMSSQLConnection = new SqlConnection(MSSQLConnectionString);
@@ -568,6 +568,7 @@ namespace GardeZo
                             if (FromDescription)
                             {
                                 objDBCMSSQLCommand.Parameters.AddWithValue("@Description", strDescription ?? "");
+                                objDBCMSSQLCommand.Parameters.AddWithValue("@LanguageID2", BAMControlEnvironment.LanguageID);
                             }
 
                             SqlDataReader objDBCMSSQLReader = objDBCMSSQLCommand.ExecuteReader();
