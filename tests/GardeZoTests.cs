@@ -65,10 +65,16 @@ namespace Tests
             Assert.Equal("c", cost.Mask.EditMask);
             Assert.Equal(MaskType.Numeric, cost.Mask.MaskType);
             Assert.Equal("n", Assert.IsType<RepositoryItemTextEdit>(Row(grid, "WeightFactor").RowEdit).Mask.EditMask);
-            Assert.Equal("n", Assert.IsType<RepositoryItemTextEdit>(Row(grid, "Description").RowEdit).Mask.EditMask);
+            // The service name is text: its editor takes letters.
+            Assert.Equal(MaskType.None, Assert.IsType<RepositoryItemTextEdit>(Row(grid, "Description").RowEdit).Mask.MaskType);
             Assert.False(Assert.IsType<RepositoryItemCheckEdit>(Row(grid, "RushEnabled").RowEdit).AutoHeight);
             Assert.Null(Row(grid, "Nomenclature").RowEdit);
             Assert.Null(Row(grid, "IsActive").RowEdit);
+
+            FR_BAMServiceProperties frService = new FR_BAMServiceProperties { BAMControlEnvironment = new AdminConsoleCE() };
+            grid.SelectedObject = frService;
+            Assert.Throws<InvalidOperationException>(() => frService.AdjustEditors(grid));
+            Assert.Equal(MaskType.None, Assert.IsType<RepositoryItemTextEdit>(Row(grid, "Description").RowEdit).Mask.MaskType);
         }
 
         [Fact]

@@ -892,8 +892,8 @@ namespace GardeZo
                         if (DisplayPropertyGrid.Rows[iBand].ChildRows[iChild].Properties.FieldName == "Description")
                         {
                             DescriptionTextEdit.Properties.Mask.BeepOnError = true;
-                            DescriptionTextEdit.Properties.Mask.EditMask = "n";
-                            DescriptionTextEdit.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
+                            DescriptionTextEdit.Properties.Mask.EditMask = "";
+                            DescriptionTextEdit.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.None;
 
                             DisplayPropertyGrid.Rows[iBand].ChildRows[iChild].Properties.RowEdit =
                                 DescriptionTextEdit;

@@ -653,8 +653,8 @@ namespace GardeZo
                         //description editor
 
                         DescriptionTextEdit.Properties.Mask.BeepOnError = true;
-                        DescriptionTextEdit.Properties.Mask.EditMask = "n";
-                        DescriptionTextEdit.Properties.Mask.MaskType = MaskType.Numeric;
+                        DescriptionTextEdit.Properties.Mask.EditMask = "";
+                        DescriptionTextEdit.Properties.Mask.MaskType = MaskType.None;
                         DisplayPropertyGrid.Rows[intJ].ChildRows[intI].Properties.RowEdit = DescriptionTextEdit;
                         blFound = true;
                     }
