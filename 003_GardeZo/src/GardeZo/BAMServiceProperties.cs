@@ -354,7 +354,7 @@ namespace GardeZo
             ///Indicates whether or not subcontractors can charge flat rate for the service  (Boolean value True / False)
             ///</summary>
 
-            [System.ComponentModel.Category("Payables "),
+            [System.ComponentModel.Category("Payables"),
              System.ComponentModel.ReadOnly(false),
              System.ComponentModel.DefaultValue(""),
              System.ComponentModel.Description(
