@@ -164,13 +164,12 @@ namespace GardeZo
         }
 
         /// <summary>
-        /// This DefaultValue holds the list of allowed choices rather than a real default. The grid
-        /// compares it with the current value to decide whether to show the value in bold and
-        /// whether Reset is offered, so that text never matches.
+        /// Portfolio Management Code: Urgent, Opportunity, Extended Duration, Permanent or blank.
+        /// Its DefaultValue is the blank code, which the grid's Reset sets.
         /// </summary>
         [Category("Other"),
         Description("Referral Request message – Free form text – unspecified length"),
-        DefaultValue("Urgent/Opportunity/Extended Duration/Permanent/”Blank”) Field = Portfolio Management Code")]
+        DefaultValue("")]
         [ReadOnly(false), ]
         public string PMCode
         {
@@ -350,12 +349,12 @@ namespace GardeZo
         }
 
         /// <summary>
-        /// DefaultValue("") on a DateTime property can never equal a date value. The grid always
-        /// treats these dates as modified from their default.
+        /// The empty DefaultValue of a date is read as a DateTime (DateTime.MinValue), so the
+        /// grid's Reset sets that value instead of failing on a string.
         /// </summary>
         [Category("Dates"),
         Description("Change of Definition"),
-        DefaultValue("")]
+        DefaultValue(typeof(DateTime), "")]
         [ReadOnly(false), ]
         public DateTime COD
         {
@@ -371,7 +370,7 @@ namespace GardeZo
 
         [Category("Dates"),
         Description("Date of Disability"),
-        DefaultValue("")]
+        DefaultValue(typeof(DateTime), "")]
         [ReadOnly(false), ]
         public DateTime DOD
         {
@@ -387,7 +386,7 @@ namespace GardeZo
 
         [Category("Dates"),
         Description("Date of Birth"),
-        DefaultValue("")]
+        DefaultValue(typeof(DateTime), "")]
         [ReadOnly(false), ]
         public DateTime DOB
         {
@@ -403,7 +402,7 @@ namespace GardeZo
 
         [Category("Dates"),
         Description("Forecast Closure Date"),
-        DefaultValue("")]
+        DefaultValue(typeof(DateTime), "")]
         [ReadOnly(false), ]
         public DateTime FCD
         {
@@ -419,7 +418,7 @@ namespace GardeZo
 
         [Category("Dates"),
         Description("Max Benefit Date"),
-        DefaultValue("")]
+        DefaultValue(typeof(DateTime), "")]
         [ReadOnly(false), ]
         public DateTime MaxBenefitDate
         {
