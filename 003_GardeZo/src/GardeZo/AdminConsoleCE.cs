@@ -166,9 +166,10 @@ namespace GardeZo
 
         public void LoadDataInChekedComboBox(CheckedComboBoxEdit cb, int Type, int LanguageID2, int ReturnStringType)
         {
+            SqlConnection conn = null;
             try
             {
-                SqlConnection conn = GetSQLConnection();
+                conn = GetSQLConnection();
                 conn.Open();
                 SqlCommand command = conn.CreateCommand();
                 command.CommandText = "select * from BAM_Setup_DualID_Component where Type = @Type AND LanguageID2=@LanguageID2 AND isActive=1 ORDER BY DisplayID";
@@ -213,14 +214,16 @@ namespace GardeZo
             }
             catch (Exception ex)
             {
+                if (conn != null) { conn.Dispose(); }
                 XtraMessageBox.Show(ex.Message, "Error");
             }
         }
         public void LoadDataInCombo(ComboBoxEdit cb, int Type, int LanguageID2, int ReturnStringType)
         {
+            SqlConnection conn = null;
             try
             {
-                SqlConnection conn = GetSQLConnection();
+                conn = GetSQLConnection();
                 conn.Open();
                 SqlCommand command = conn.CreateCommand();
                 command.CommandText = "select * from BAM_Setup_DualID_Component where Type = @Type AND LanguageID2=@LanguageID2 AND isActive=1 ORDER BY DisplayID";
@@ -266,6 +269,7 @@ namespace GardeZo
             }
             catch (Exception ex)
             {
+                if (conn != null) { conn.Dispose(); }
                 XtraMessageBox.Show(ex.Message, "Error");
             }
         }
@@ -719,22 +723,20 @@ namespace GardeZo
 
         public SqlCommand GetExternalSQLCommand(string SQL = "")
         {
-            using (SqlCommand returnComm = new SqlCommand())
+            SqlCommand returnComm = new SqlCommand();
+            if (scMain != null)
             {
-                if (scMain != null)
-                {
-                    returnComm.Connection = scMain;
-                }
-                else
-                {
-                    returnComm.Connection = GetExternalSQLConnection(true, true);
-                }
-                if (SQL.Length > 0)
-                {
-                    returnComm.CommandText = SQL;
-                }
-                return returnComm;
+                returnComm.Connection = scMain;
             }
+            else
+            {
+                returnComm.Connection = GetExternalSQLConnection(true, true);
+            }
+            if (SQL.Length > 0)
+            {
+                returnComm.CommandText = SQL;
+            }
+            return returnComm;
         }
     }
 }
