@@ -1,4 +1,7 @@
 using System;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraVerticalGrid;
@@ -32,6 +35,25 @@ namespace Tests
             string secret = ace.EncryptBamWeb("pass wörd 42");
             Assert.NotEqual("pass wörd 42", secret);
             Assert.Equal("pass wörd 42", ace.DecryptBamWeb(secret));
+        }
+
+        [Fact]
+        public void ExternalConnectionGivesTheStoredOneWhenAsked()
+        {
+            AdminConsoleCE ace = new AdminConsoleCE { ServerName = "localhost", ConnectionTimeOut = 1 };
+            // The external catalog's name comes from the database, which is not here: its error box is closed.
+            Timer closer = new Timer { Interval = 50 };
+            closer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(o => o.GetType().Name == "MessageBoxForm").ToList())
+                    box.Close();
+            };
+            closer.Start();
+            SqlConnection stored;
+            try { stored = ace.GetExternalSQLConnection(); }
+            finally { closer.Stop(); closer.Dispose(); }
+            Assert.NotNull(stored);
+            Assert.Same(stored, ace.GetExternalSQLConnection(false));
         }
 
         [Fact]
