@@ -493,7 +493,7 @@ namespace GardeZo
             {
                 sqlConn.Open();
                 sqlComm.Connection = sqlConn;
-                sqlComm.CommandText = "SELECT DueDate(@StartDate, @CountryID, @ProvinceID, @NoDays, @Type) as DT";
+                sqlComm.CommandText = "SELECT dbo.DueDate(@StartDate, @CountryID, @ProvinceID, @NoDays, @Type) as DT";
                 try
                 {
                     sqlComm.Parameters.Add(new SqlParameter("StartDate", StartDate));
