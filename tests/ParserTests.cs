@@ -43,6 +43,10 @@ namespace Tests
             Assert.False(batch.CheckBatch(new[] { "SELECT Name FROM " + tmc, "", "SELECT Name", "FROM " + Path.Combine(folder, "none.tmc") }));
             Assert.Equal(1, batch.Errors.Rows.Count);
             Assert.Equal(new object[] { "3", "4", "TC00003" }, FirstError(batch));
+
+            // a batch that checked a script with variables checks the next script's statements again
+            Assert.True(batch.CheckBatch(new[] { "INT _n = 3" }));
+            Assert.False(batch.CheckBatch(new[] { "SELECT Name FROM " + Path.Combine(folder, "none.tmc") }));
         }
 
         [Fact]

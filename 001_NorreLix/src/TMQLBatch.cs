@@ -292,6 +292,7 @@ namespace NorreLix
 
             // using and setting global variable 
             boParsedOK = true;
+            bUsingVariables = false;
 
             try
             {
