@@ -38,6 +38,15 @@ namespace Tests
             Assert.Equal(Path.Combine(Dir, "people_Paris_30.txt"), files.Rows[0][0]);
             Assert.Equal("3", files.Rows[0][1]);
             Assert.Equal(new[] { "City,Name,Age", "Rome,Bob,40" }, Lines("people_Rome_40.txt"));
+
+            // a data file without an extension gives files without one
+            TMConnection conn = new TMConnection();
+            conn.LoadProfile(tmc);
+            File.Move(conn.ConnectionString, Path.Combine(Dir, "plain"));
+            conn.ConnectionString = Path.Combine(Dir, "plain");
+            conn.SaveProfile(tmc);
+            Run("TMHSPLIT City FROM " + tmc);
+            Assert.Equal(new[] { "City,Name,Age", "Rome,Bob,40" }, Lines("plain_Rome"));
         }
 
         [Fact]
@@ -76,6 +85,21 @@ namespace Tests
             TMConnection copy = new TMConnection();
             copy.LoadProfile(Path.Combine(Dir, "copy.tmc"));
             Assert.Equal(into, copy.ConnectionString);
+
+            // a transactional copy of a file without an extension takes its .tmc along too
+            string plain = Path.Combine(Dir, "plain");
+            File.Move(into, plain);
+            File.Move(Path.Combine(Dir, "copy.tmc"), plain + ".tmc");
+            TMQLBatch batch = TestFiles.Batch(Dir);
+            batch.Transactional = true;
+            Assert.True(batch.CheckBatch(new[] { "TMFILE COPY " + plain + " INTO " + plain + "2" }), TestFiles.ErrorText(batch));
+            batch.LoadDataSources();
+            batch.LoadBackup();
+            batch.Backup();
+            batch.Execute();
+            Assert.False(batch.ExecutionFailed, TestFiles.ErrorText(batch));
+            copy.LoadProfile(plain + "2.tmc");
+            Assert.Equal(plain + "2", copy.ConnectionString);
         }
 
         [Fact]

@@ -205,10 +205,9 @@ namespace NorreLix
 
             FileInfo FI = new FileInfo(TMQLStatement.Connection.ConnectionString);
             FileExtension = FI.Extension.Trim();
-            // Replace removes every occurrence of the extension text, not just the trailing one,
-            // so a folder or name that also contains it elsewhere loses that text as well.
+            // Only the trailing extension is cut, and a name without one is kept whole.
             // Example: "C:\in\data.csv" gives prefix "C:\in\data_".
-            FileNameStartsWith = FI.FullName.Replace(FileExtension, "") + Plus;
+            FileNameStartsWith = FI.FullName.Substring(0, FI.FullName.Length - FI.Extension.Length) + Plus;
             if (TMQLStatement.Output.Count > 1)
             {
                 DataColumn[] dcColumn = new DataColumn[TMQLStatement.Output.Count];

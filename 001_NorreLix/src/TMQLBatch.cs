@@ -1363,9 +1363,8 @@ namespace NorreLix
             {
                 System.IO.FileInfo myFileInfo = new System.IO.FileInfo(tmpFileName);
                 // The connection file sits next to the data file with a ".tmc" extension. For
-                // example, "c:\d\data.csv" gives "c:\d\data.tmc". Replace removes every occurrence
-                // of the extension text, not only the last one.
-                string tmpConnName = tmpFileName.Replace(myFileInfo.Extension, "") + ".tmc";
+                // example, "c:\d\data.csv" gives "c:\d\data.tmc", and "c:\d\data" gives "c:\d\data.tmc".
+                string tmpConnName = tmpFileName.Substring(0, tmpFileName.Length - myFileInfo.Extension.Length) + ".tmc";
 
                 if (System.IO.File.Exists(tmpConnName))
                 {

@@ -132,13 +132,13 @@ namespace NorreLix
                 throw new ApplicationException("TMFILE: unknown action " + verb + ".");
             }
             // The .tmc sits beside the data file under the same name, as TMQLBatch backs it up.
-            string fromTmc = fromFile.Replace(new FileInfo(fromFile).Extension, "") + ".tmc";
+            string fromTmc = Path.ChangeExtension(fromFile, ".tmc");
             if (File.Exists(fromTmc))
             {
                 TMConnection tmc = new TMConnection();
                 tmc.LoadProfile(fromTmc);
                 tmc.ConnectionString = Path.GetFullPath(intoFile);
-                tmc.SaveProfile(intoFile.Replace(new FileInfo(intoFile).Extension, "") + ".tmc");
+                tmc.SaveProfile(Path.ChangeExtension(intoFile, ".tmc"));
                 if (verb != "COPY")
                 {
                     File.Delete(fromTmc);
