@@ -109,6 +109,16 @@ namespace Tests
             TMQLBatch batch = Run("STRING _city = 'Paris'", "SELECT * FROM " + tmc + " WHERE City = _city", "_city = 'Ro' + 'me'", "REPORT 'City: ' + _city");
             Assert.Equal("2", batch.Statistics.Rows[1][3]);
             Assert.Equal("City: Rome", batch.ReportLines.Rows[0][0]);
+
+            // values that are not C# literals as written: backslashes, a group separator, a capital True
+            batch = Run("STRING _dir = 'C:\\new'", "CHAR _sep = '/'", "_sep = (char)92", "INT _n = 1,000", "REPORT _dir + _sep + (_n + 1)");
+            Assert.Equal("C:\\new\\1001", batch.ReportLines.Rows[0][0]);
+            batch = TestFiles.Batch(Dir);
+            batch.BatchVariables = new TMQLBatchVariables();
+            batch.BatchVariables.Add("_ok", "BOOL", "True");
+            Assert.True(batch.CheckBatch(new[] { "REPORT _ok" }));
+            batch.Execute();
+            Assert.Equal("True", batch.ReportLines.Rows[0][0]);
         }
 
         [Fact]

@@ -787,9 +787,10 @@ namespace NorreLix
 		}
 
 		/// <summary>
-		/// Builds one C# declaration per variable. For example, int 5 gives "int x = 5;", and a
-		/// string gives "string s = "v";". Values are inserted without escaping, so a quote inside
-		/// a string value ends up in the text.
+		/// Builds one C# declaration per variable. For example, int 5 gives
+		/// "int x = int.Parse("5", NumberStyles.Number, CultureInfo.CurrentCulture);", and a string
+		/// gives "string s = "v";". Backslashes and quotes in string and char values are escaped,
+		/// and bool values are written lower-case, so each value is a valid C# literal.
 		/// </summary>
 		public string VariableDefinitions()
 		{
@@ -802,7 +803,11 @@ namespace NorreLix
 					switch (v.TypeIndex)
 					{
 						case 0:
-							retStr = retStr + "\"" + v.Value +"\";\r\n";
+							retStr = retStr + "\"" + v.Value.Replace("\\", "\\\\").Replace("\"", "\\\"") +"\";\r\n";
+							break;
+						case 1:
+						case 2:
+							retStr = retStr + v.Type + ".Parse(\"" + v.Value +"\", NumberStyles.Number, CultureInfo.CurrentCulture);\r\n";
 							break;
 						case 3:
 							retStr = retStr + "Decimal.Parse(\"" + v.Value +"\", NumberStyles.Number, CultureInfo.CurrentCulture);\r\n";
@@ -811,7 +816,10 @@ namespace NorreLix
 							retStr = retStr +"Convert.ToDateTime(\""  + v.Value +"\");\r\n";
 							break;
 						case 5:
-							retStr = retStr +"'" + v.Value +"';\r\n";
+							retStr = retStr +"'" + v.Value.Replace("\\", "\\\\").Replace("'", "\\'") +"';\r\n";
+							break;
+						case 6:
+							retStr = retStr + v.Value.Trim().ToLower() +";\r\n";
 							break;
 						default:
 							retStr = retStr +v.Value +";\r\n";
