@@ -347,7 +347,8 @@ namespace NorreLix
 				else
 				{
 					// The default buffer is used as scratch space here. This is allowed only
-					// because DefaultFlag is false on this path, so no default is lost.
+					// because DefaultFlag is false on this path, so no default is lost, and it is
+					// emptied again below so a later DefaultFlag does not take the fragment.
 					strDefault.Length = 0;
 					// The record ends inside the field, so the tail is taken and padded to Length.
 					// For example, Start 5, Length 4 and a 6-character record give two characters
@@ -365,6 +366,7 @@ namespace NorreLix
 						{strDefault.Append(" ");}
 						strText = strDefault.ToString();
 					}
+					strDefault.Length = 0;
 				}
 				if(intKeep!=-1)
 				{
