@@ -88,6 +88,28 @@ namespace Tests
         }
 
         [Fact]
+        public void SavesAndLoadsMapsWithMarkupInTheirValues()
+        {
+            TMapField field = new TMapField();
+            field.Name = "Name \"<1>\"";
+            field.MapField = "City & Town";
+            field.Default = "Smith & Co";
+            TMap map = new TMap();
+            map.MapName = "People <new>";
+            map.MapINFields = new[] { field };
+            map.MapOUTFields = new TMapField[0];
+            string file = Path.Combine(dir, "people.map");
+            map.SaveMap(file);
+
+            TMap back = new TMap();
+            back.LoadMap(file);
+            back.LoadMap(file);
+            Assert.Equal(new object[] { 1, 1, "People <new>", "Name \"<1>\"", "City & Town", "Smith & Co" },
+                         new object[] { back.INCount, back.INFields.Count, back.MapName, back.INField(1).Name, back.INField(1).MapField, back.INField(1).Default });
+            back.SaveMap(file);
+        }
+
+        [Fact]
         public void ReadsFixFileRecordByRecord()
         {
             TMConnection c = Fix("");

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.IO;
+using System.Security;
 using System.Xml;
 
 namespace NorreLix
@@ -106,19 +107,24 @@ namespace NorreLix
 			{
 				 InstanceFromTemplate.Load(FileName);
 				root=InstanceFromTemplate.ChildNodes[1];// as elements are the second node
+				// a map loaded before is replaced, not added to
+				intINFieldCount=0;
+				intOUTFieldCount=0;
+				INFields.Clear();
+				OUTFields.Clear();
 				foreach(System.Xml.XmlNode listNode in root.ChildNodes)
 				{
 					if(listNode.Name.ToUpper()=="MAP")
 					{
-						MapName=listNode.InnerXml;
+						MapName=listNode.InnerText;
 					}
 					if(listNode.Name.ToUpper()=="TYPE")
 					{
-						strType=listNode.InnerXml.ToUpper();
+						strType=listNode.InnerText.ToUpper();
 					}
 					if(listNode.Name.ToUpper()=="DLL")
 					{
-						DLLName=listNode.InnerXml;
+						DLLName=listNode.InnerText;
 					}
 					
 	
@@ -167,16 +173,16 @@ namespace NorreLix
 										case "DEFAULT":
 											INFieldArray[intI].DefaultFlag=true;
 											if(subsubNode.InnerText.Length>0)
-												INFieldArray[intI].Default=subsubNode.InnerXml;
+												INFieldArray[intI].Default=subsubNode.InnerText;
 											break;
 										case "MAPFIELD":
-											INFieldArray[intI].MapField=subsubNode.InnerXml;
+											INFieldArray[intI].MapField=subsubNode.InnerText;
 											break;
 										case "LINKFIELD":
-											INFieldArray[intI].LinkField=subsubNode.InnerXml;
+											INFieldArray[intI].LinkField=subsubNode.InnerText;
 											break;
 										case "LINKISOUTFIELD":
-											INFieldArray[intI].LinkIsOutField=System.Convert.ToBoolean(subsubNode.InnerXml);
+											INFieldArray[intI].LinkIsOutField=System.Convert.ToBoolean(subsubNode.InnerText);
 											break;
 									}
 								}
@@ -199,18 +205,18 @@ namespace NorreLix
 									switch(subsubNode.Name.ToUpper())
 									{
 										case "MAPFIELD":
-											OUTFieldArray[intI].MapField=subsubNode.InnerXml;
+											OUTFieldArray[intI].MapField=subsubNode.InnerText;
 											break;
 										case "LINKFIELD":
-											OUTFieldArray[intI].LinkField=subsubNode.InnerXml;
+											OUTFieldArray[intI].LinkField=subsubNode.InnerText;
 											break;
 										case "DEFAULT":
 											OUTFieldArray[intI].DefaultFlag=true;
 											if(subsubNode.InnerText.Length>0)
-												OUTFieldArray[intI].Default=subsubNode.InnerXml;
+												OUTFieldArray[intI].Default=subsubNode.InnerText;
 											break;
 										case "LINKISOUTFIELD":
-											OUTFieldArray[intI].LinkIsOutField=System.Convert.ToBoolean(subsubNode.InnerXml);
+											OUTFieldArray[intI].LinkIsOutField=System.Convert.ToBoolean(subsubNode.InnerText);
 											break;
 									}
 								}
@@ -231,20 +237,20 @@ namespace NorreLix
 		}
 		public void SaveMap(string SourceName)
 		{
-			System.IO.StreamWriter MapWrite;
+			System.IO.StreamWriter MapWrite=null;
 			try
 			{	
 				strConnectionString=SourceName;
-				MapWrite=new System.IO.StreamWriter(SourceName,false,System.Text.Encoding.Default);
+				MapWrite=new System.IO.StreamWriter(SourceName,false,new System.Text.UTF8Encoding(false));
 				MapWrite.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\" ?>");
-				MapWrite.WriteLine("<Source name=\""+strConnectionString.Trim()+"\">");
-				MapWrite.WriteLine("  <Map>"+strMap.Trim()+"</Map>");
+				MapWrite.WriteLine("<Source name=\""+SecurityElement.Escape(strConnectionString.Trim())+"\">");
+				MapWrite.WriteLine("  <Map>"+SecurityElement.Escape(strMap.Trim())+"</Map>");
 				
 				if(strType.Trim()=="")
 					strType="APPLY";
-				MapWrite.WriteLine("  <Type>"+strType.Trim()+"</Type>");
+				MapWrite.WriteLine("  <Type>"+SecurityElement.Escape(strType.Trim())+"</Type>");
 				if(strDLLName.Trim()!="")
-					MapWrite.WriteLine("  <DLL>"+strDLLName.Trim()+"</DLL>");
+					MapWrite.WriteLine("  <DLL>"+SecurityElement.Escape(strDLLName.Trim())+"</DLL>");
 				if(INFieldArray.Length>0)
 				{
 					MapWrite.WriteLine("    <INFields>");
@@ -252,13 +258,13 @@ namespace NorreLix
 					{
 						if(tMF.Name.Trim()=="")
 							tMF.Name=tMF.MapField;
-						MapWrite.WriteLine("      <Field name =\""+tMF.Name+"\">");
-						MapWrite.WriteLine("        <MapField>"+tMF.MapField+"</MapField>");
-						MapWrite.WriteLine("        <LinkField>"+tMF.LinkField+"</LinkField>");
+						MapWrite.WriteLine("      <Field name =\""+SecurityElement.Escape(tMF.Name)+"\">");
+						MapWrite.WriteLine("        <MapField>"+SecurityElement.Escape(tMF.MapField)+"</MapField>");
+						MapWrite.WriteLine("        <LinkField>"+SecurityElement.Escape(tMF.LinkField)+"</LinkField>");
 						if(tMF.LinkIsOutField)
 							MapWrite.WriteLine("        <LinkIsOutField>"+tMF.LinkIsOutField.ToString()+"</LinkIsOutField>");
 						if(tMF.DefaultFlag)
-							MapWrite.WriteLine("        <Default>"+tMF.Default+"</Default>");
+							MapWrite.WriteLine("        <Default>"+SecurityElement.Escape(tMF.Default)+"</Default>");
 						MapWrite.WriteLine("      </Field>");
 					}
 					MapWrite.WriteLine("    </INFields>");	
@@ -271,13 +277,13 @@ namespace NorreLix
 						if(tMF.Name.Trim()=="")
 							tMF.Name=tMF.MapField;
 
-						MapWrite.WriteLine("      <Field name =\""+tMF.Name+"\">");
-						MapWrite.WriteLine("        <MapField>"+tMF.MapField+"</MapField>");
-						MapWrite.WriteLine("        <LinkField>"+tMF.LinkField+"</LinkField>");
+						MapWrite.WriteLine("      <Field name =\""+SecurityElement.Escape(tMF.Name)+"\">");
+						MapWrite.WriteLine("        <MapField>"+SecurityElement.Escape(tMF.MapField)+"</MapField>");
+						MapWrite.WriteLine("        <LinkField>"+SecurityElement.Escape(tMF.LinkField)+"</LinkField>");
 						if(tMF.LinkIsOutField)
 							MapWrite.WriteLine("        <LinkIsOutField>"+tMF.LinkIsOutField.ToString()+"</LinkIsOutField>");
 						if(tMF.DefaultFlag)
-							MapWrite.WriteLine("        <Default>"+tMF.Default+"</Default>");
+							MapWrite.WriteLine("        <Default>"+SecurityElement.Escape(tMF.Default)+"</Default>");
 						MapWrite.WriteLine("      </Field>");
 					}
 					MapWrite.WriteLine("    </OUTFields>");	
@@ -289,6 +295,8 @@ namespace NorreLix
 			}
 			catch(Exception ex)
 			{
+				if(MapWrite!=null)
+					MapWrite.Close();
 				System.ApplicationException ApplEx;
 				ApplEx=new System.ApplicationException("Save Map:"+ex.Message);
 				ApplEx.Source="System";
