@@ -38,6 +38,15 @@ namespace Tests
             Assert.Equal(Path.Combine(Dir, "people_Paris_30.txt"), files.Rows[0][0]);
             Assert.Equal("3", files.Rows[0][1]);
             Assert.Equal(new[] { "City,Name,Age", "Rome,Bob,40" }, Lines("people_Rome_40.txt"));
+
+            // a data file without an extension gives files without one
+            TMConnection conn = new TMConnection();
+            conn.LoadProfile(tmc);
+            File.Move(conn.ConnectionString, Path.Combine(Dir, "plain"));
+            conn.ConnectionString = Path.Combine(Dir, "plain");
+            conn.SaveProfile(tmc);
+            Run("TMHSPLIT City FROM " + tmc);
+            Assert.Equal(new[] { "City,Name,Age", "Rome,Bob,40" }, Lines("plain_Rome"));
         }
 
         [Fact]
@@ -76,6 +85,21 @@ namespace Tests
             TMConnection copy = new TMConnection();
             copy.LoadProfile(Path.Combine(Dir, "copy.tmc"));
             Assert.Equal(into, copy.ConnectionString);
+
+            // a transactional copy of a file without an extension takes its .tmc along too
+            string plain = Path.Combine(Dir, "plain");
+            File.Move(into, plain);
+            File.Move(Path.Combine(Dir, "copy.tmc"), plain + ".tmc");
+            TMQLBatch batch = TestFiles.Batch(Dir);
+            batch.Transactional = true;
+            Assert.True(batch.CheckBatch(new[] { "TMFILE COPY " + plain + " INTO " + plain + "2" }), TestFiles.ErrorText(batch));
+            batch.LoadDataSources();
+            batch.LoadBackup();
+            batch.Backup();
+            batch.Execute();
+            Assert.False(batch.ExecutionFailed, TestFiles.ErrorText(batch));
+            copy.LoadProfile(plain + "2.tmc");
+            Assert.Equal(plain + "2", copy.ConnectionString);
         }
 
         [Fact]
@@ -85,6 +109,16 @@ namespace Tests
             TMQLBatch batch = Run("STRING _city = 'Paris'", "SELECT * FROM " + tmc + " WHERE City = _city", "_city = 'Ro' + 'me'", "REPORT 'City: ' + _city");
             Assert.Equal("2", batch.Statistics.Rows[1][3]);
             Assert.Equal("City: Rome", batch.ReportLines.Rows[0][0]);
+
+            // values that are not C# literals as written: backslashes, a group separator, a capital True
+            batch = Run("STRING _dir = 'C:\\new'", "CHAR _sep = '/'", "_sep = (char)92", "INT _n = 1,000", "REPORT _dir + _sep + (_n + 1)");
+            Assert.Equal("C:\\new\\1001", batch.ReportLines.Rows[0][0]);
+            batch = TestFiles.Batch(Dir);
+            batch.BatchVariables = new TMQLBatchVariables();
+            batch.BatchVariables.Add("_ok", "BOOL", "True");
+            Assert.True(batch.CheckBatch(new[] { "REPORT _ok" }));
+            batch.Execute();
+            Assert.Equal("True", batch.ReportLines.Rows[0][0]);
         }
 
         [Fact]

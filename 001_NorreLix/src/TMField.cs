@@ -347,7 +347,8 @@ namespace NorreLix
 				else
 				{
 					// The default buffer is used as scratch space here. This is allowed only
-					// because DefaultFlag is false on this path, so no default is lost.
+					// because DefaultFlag is false on this path, so no default is lost, and it is
+					// emptied again below so a later DefaultFlag does not take the fragment.
 					strDefault.Length = 0;
 					// The record ends inside the field, so the tail is taken and padded to Length.
 					// For example, Start 5, Length 4 and a 6-character record give two characters
@@ -365,6 +366,7 @@ namespace NorreLix
 						{strDefault.Append(" ");}
 						strText = strDefault.ToString();
 					}
+					strDefault.Length = 0;
 				}
 				if(intKeep!=-1)
 				{
@@ -787,9 +789,10 @@ namespace NorreLix
 		}
 
 		/// <summary>
-		/// Builds one C# declaration per variable. For example, int 5 gives "int x = 5;", and a
-		/// string gives "string s = "v";". Values are inserted without escaping, so a quote inside
-		/// a string value ends up in the text.
+		/// Builds one C# declaration per variable. For example, int 5 gives
+		/// "int x = int.Parse("5", NumberStyles.Number, CultureInfo.CurrentCulture);", and a string
+		/// gives "string s = "v";". Backslashes and quotes in string and char values are escaped,
+		/// and bool values are written lower-case, so each value is a valid C# literal.
 		/// </summary>
 		public string VariableDefinitions()
 		{
@@ -802,7 +805,11 @@ namespace NorreLix
 					switch (v.TypeIndex)
 					{
 						case 0:
-							retStr = retStr + "\"" + v.Value +"\";\r\n";
+							retStr = retStr + "\"" + v.Value.Replace("\\", "\\\\").Replace("\"", "\\\"") +"\";\r\n";
+							break;
+						case 1:
+						case 2:
+							retStr = retStr + v.Type + ".Parse(\"" + v.Value +"\", NumberStyles.Number, CultureInfo.CurrentCulture);\r\n";
 							break;
 						case 3:
 							retStr = retStr + "Decimal.Parse(\"" + v.Value +"\", NumberStyles.Number, CultureInfo.CurrentCulture);\r\n";
@@ -811,7 +818,10 @@ namespace NorreLix
 							retStr = retStr +"Convert.ToDateTime(\""  + v.Value +"\");\r\n";
 							break;
 						case 5:
-							retStr = retStr +"'" + v.Value +"';\r\n";
+							retStr = retStr +"'" + v.Value.Replace("\\", "\\\\").Replace("'", "\\'") +"';\r\n";
+							break;
+						case 6:
+							retStr = retStr + v.Value.Trim().ToLower() +";\r\n";
 							break;
 						default:
 							retStr = retStr +v.Value +";\r\n";
