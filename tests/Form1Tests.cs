@@ -361,7 +361,8 @@ namespace Tests
         [Fact]
         public void Wizard_FixFieldsTypedByHand_SaveTheConnection()
         {
-            string path = Path.Combine(Folder("wizard"), "people.txt");
+            // a dot in the folder's name is not the data file's extension
+            string path = Path.Combine(Folder("wizard.fix"), "people.txt");
             File.WriteAllText(path, "1  Ana       Zagreb    \n");
             WizardConnection w = new WizardConnection();
             w.FillFields(path, "", "FIX");
@@ -404,6 +405,59 @@ namespace Tests
             k.ProvjeriKljuc(key);
             Assert.False(k.OK);
             Assert.NotEqual("", k.Error);
+        }
+
+        static WizardConnection Wizard(string path, string delimiter, string type)
+        {
+            WizardConnection w = new WizardConnection();
+            w.FillFields(path, delimiter, type);
+            w.Show();
+            return w;
+        }
+
+        [Fact]
+        public void Wizard_DelimitedNames_FirstLineBoxAndPastedNamesAreSaved()
+        {
+            string path = Path.Combine(Folder("wizard.delim"), "people.csv");
+            File.WriteAllText(path, "Name,City\nAna,Zagreb\n");
+            string tmc = Path.ChangeExtension(path, ".tmc");
+            WizardConnection w = Wizard(path, ",", "DELIMITED");
+            CheckBox skip = Get<CheckBox>(w, "cbSkipFirstLine");
+            NorreLix.TMConnection c = new NorreLix.TMConnection();
+            // as a user: tick Skip First Line (names from line 1), Save, untick it (generated names), Save again
+            foreach (bool names in new[] { true, false })
+            {
+                skip.Checked = names;
+                Answering(() => Click(w, "btnSave_Click"), AnswerNo, "MessageBoxForm");
+                c.LoadProfile(tmc);
+                Assert.Equal(names, c.ColumnNamesInFirstLine);
+                Assert.Equal(names ? new[] { "Name", "City" } : new[] { "FIELD0", "FIELD1" }, c.FieldArray.Select(x => x.Name));
+            }
+
+            // as a user: paste names copied as a text list (lines end in carriage return and newline), Save
+            Clipboard.SetText("Id\r\nTown\r\n");
+            Click(w, "pasteToolStripMenuItem_Click");
+            Answering(() => Click(w, "btnSave_Click"), AnswerNo, "MessageBoxForm");
+            c.LoadProfile(tmc);
+            Assert.Equal(new[] { "Id", "Town" }, c.FieldArray.Select(x => x.Name));
+            w.Dispose();
+        }
+
+        [Fact]
+        public void Wizard_TemplateThatCannotBeBuilt_IsNotReportedSaved()
+        {
+            string path = Path.Combine(Folder("template"), "people.txt");
+            File.WriteAllText(path, "1  Ana\n");
+            WizardConnection w = Wizard(path, "", "FIX");
+            Get<DataTable>(w, "dtFixFields").Rows.Add("Id", "one", "3", "3");
+            // as a user: Create Template, Save in the file dialog; the start "one" is no number, so only the error shows
+            List<string> seen = Answering(() => Click(w, "btnSaveAsTemplate_Click"), dialog =>
+            {
+                foreach (Control c in dialog.Controls) if (c is Button && c.Text == "Save") ((Button)c).PerformClick();
+                if (dialog.Visible) dialog.Close();
+            }, "DialogForm", "MessageBoxForm");
+            w.Dispose();
+            Assert.Equal(new[] { "DialogForm", "MessageBoxForm" }, seen.ToArray());
         }
     }
 }

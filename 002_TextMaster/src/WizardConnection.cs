@@ -652,14 +652,14 @@ namespace TextMaster
                     }
                     gbStep3.Visible = false;
                     // The connection name is only filled in when empty, so a name the user typed
-                    // or browsed to is kept. It is the path up to its first dot plus ".tmc", e.g.
-                    // "C:\data\in.txt" gives "C:\data\in.tmc". A dot at position 0 counts as no
+                    // or browsed to is kept. It is the path with its extension changed to ".tmc",
+                    // e.g. "C:\data\in.txt" gives "C:\data\in.tmc"; a dot in a folder name is no
                     // extension.
                     if (txtConnectionFileName.Text.Trim() == "")
                     {
-                        if (txtFileName.Text.IndexOf(".") > 0)
+                        if (System.IO.Path.HasExtension(txtFileName.Text))
                         {
-                            txtConnectionFileName.Text = txtFileName.Text.Substring(0, txtFileName.Text.IndexOf(".")) + ".tmc";
+                            txtConnectionFileName.Text = System.IO.Path.ChangeExtension(txtFileName.Text, ".tmc");
                         }
                         else
                         {
@@ -891,10 +891,7 @@ namespace TextMaster
                     // Saved as "NONE", "SINGLE" or "DOUBLE", the upper-case item text.
                     // OpenConnection and the template loader compare against these.
                     INConnection.Quote = comboBoxQuote.Text.ToUpper();
-                    if (cbSkipFirstLine.Checked)
-                    {
-                        INConnection.ColumnNamesInFirstLine = true;
-                    }
+                    INConnection.ColumnNamesInFirstLine = cbSkipFirstLine.Checked;
                     for (i = 0; i < dtDelimitedFields.Rows.Count; i++)
                     {
                         INConnection.FieldArray[i] = new NorreLix.TMField();
@@ -1191,10 +1188,7 @@ namespace TextMaster
                             break;
                     }
                     INConnection.Quote = comboBoxQuote.Text.ToUpper();
-                    if (cbSkipFirstLine.Checked)
-                    {
-                        INConnection.ColumnNamesInFirstLine = true;
-                    }
+                    INConnection.ColumnNamesInFirstLine = cbSkipFirstLine.Checked;
                     for (i = 0; i < dtDelimitedFields.Rows.Count; i++)
                     {
                         INConnection.FieldArray[i] = new NorreLix.TMField();
@@ -1232,8 +1226,8 @@ namespace TextMaster
                 string MyFileName;
                 // Suggests the data file's base name with ".tmt" and no folder. For example,
                 // "C:\data\in.txt" becomes "C:\data\in.tmt" and then "in.tmt".
-                if (txtFileName.Text.IndexOf(".") > 0)
-                    MyFileName = txtFileName.Text.Substring(0, txtFileName.Text.IndexOf(".")) + ".tmt";
+                if (System.IO.Path.HasExtension(txtFileName.Text))
+                    MyFileName = System.IO.Path.ChangeExtension(txtFileName.Text, ".tmt");
                 else
                     MyFileName = txtFileName.Text + ".tmt";
                 saveFileDialogTemplate.InitialDirectory = startPath;
@@ -1243,8 +1237,8 @@ namespace TextMaster
                 saveFileDialogTemplate.FileName = MyFileName;
                 if (saveFileDialogTemplate.ShowDialog() != DialogResult.Cancel)
                 {
-                    SaveTemplate(saveFileDialogTemplate.FileName);
-                    MessageBox.Show("Template " + saveFileDialogTemplate.FileName + " was successfully saved.", "Template Saved", MessageBoxButtons.OK, MessageBoxIcon.Information);                    
+                    if (SaveTemplate(saveFileDialogTemplate.FileName))
+                        MessageBox.Show("Template " + saveFileDialogTemplate.FileName + " was successfully saved.", "Template Saved", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
             catch (Exception er)
@@ -1332,11 +1326,11 @@ namespace TextMaster
                 }
                 ActiveStep(2);
                 ActiveStep(3);
-                // Unlike ActiveStep, this overwrites any existing name. It uses the same first-dot
-                // rule, e.g. "in.txt" gives "in.tmc".
-                if (INFileName.IndexOf(".") > 0)
+                // Unlike ActiveStep, this overwrites any existing name. It uses the same
+                // extension rule, e.g. "in.txt" gives "in.tmc".
+                if (System.IO.Path.HasExtension(INFileName))
                 {
-                    txtConnectionFileName.Text = INFileName.Substring(0, INFileName.IndexOf(".")) + ".tmc";
+                    txtConnectionFileName.Text = System.IO.Path.ChangeExtension(INFileName, ".tmc");
                 }
                 else
                 {
@@ -1490,8 +1484,8 @@ namespace TextMaster
 
         /// <summary>
         /// Replaces the delimited field list with the clipboard text, one name per line. Lines are
-        /// split on '\n' only, and blank lines are skipped. Each name is stored untrimmed. Non-text
-        /// clipboard content leaves the list unchanged.
+        /// split on '\r' and '\n', and blank lines are skipped. Each name is stored untrimmed.
+        /// Non-text clipboard content leaves the list unchanged.
         /// </summary>
         private void pasteToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -1502,7 +1496,7 @@ namespace TextMaster
                 string Buffer;
                 Buffer = (string)newDataObj.GetData(DataFormats.Text);
                 string[] buf;
-                buf = Buffer.Split(Convert.ToChar("\n"));
+                buf = Buffer.Split(new char[] { '\r', '\n' });
                 dtDelimitedFields.Clear();
                 foreach (string field in buf)
                 {
