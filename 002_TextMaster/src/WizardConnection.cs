@@ -839,7 +839,7 @@ namespace TextMaster
         private void btnSave_Click(object sender, EventArgs e)
         {
             //save connection point
-            if (dtFixFields.Rows.Count == 0 && dtDelimitedFields.Rows.Count == 0)
+            if ((rbFix.Checked ? dtFixFields : dtDelimitedFields).Rows.Count == 0)
             {
                 MessageBox.Show("At least one field must be defined.", "Field(s) Empty",MessageBoxButtons.OK,MessageBoxIcon.Stop);
                 return;
@@ -1615,6 +1615,7 @@ namespace TextMaster
                 // cleared.
                 MessageBox.Show("Data not in correct format." + er.Message, "Format Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
+            myPaste.Dispose();
         }
 
         private void contextMenuStripFixCutPaste_Opening(object sender, CancelEventArgs e)
