@@ -837,6 +837,8 @@ namespace TextMaster
                 LogActiveForm.txtLineLength.Text = dataGridView1.Rows[1].Cells[1].Value.ToString();
                 // The dialog is modal, so the log is only re-read after the user closes it.
                 LogActiveForm.ShowDialog();
+                // CancelEntry set by the dialog leaves the log file untouched.
+                if (LogActiveForm.CancelEntry) return;
 
                 dataSetLog.Clear();
                 dataSetLog.ReadXml(LogName);
@@ -1050,8 +1052,8 @@ namespace TextMaster
                     MessageBox.Show("You must select profile to be deleted.", "Profile Delete Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
-            catch
-            { }
+            catch (Exception e1)
+            { MessageBox.Show(e1.Message, "Profile Delete Error", MessageBoxButtons.OK, MessageBoxIcon.Error); }
         }
     }
 
