@@ -88,6 +88,9 @@ namespace TextMaster
 		
 		public void ProcessCheckBoxConstant()
 		{
+			// Switching mode either way discards the expression built so far; it is cleared first,
+			// so the check below sees the emptied text.
+			txtReturnValue.Text = "";
 			// Entering constant mode clears txtConstant, so an earlier constant is never reused.
 			if (cbConstant.Checked)
 			{
@@ -107,9 +110,6 @@ namespace TextMaster
 					cbFunctions.Enabled = false;
 				}
 			}
-			// This runs after both branches, so switching mode either way discards the expression
-			// built so far.
-			txtReturnValue.Text = "";
 		}
 		
 		void CbConstantCheckedChanged(object sender, EventArgs e)
