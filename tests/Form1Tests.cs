@@ -160,6 +160,14 @@ namespace Tests
             Assert.True(Get<RadioButton>(f, "rbComma").Checked);
             Assert.Equal("3", Get<DataTable>(f, "dtFileLength").Rows[1]["Length"]);
             Assert.Equal("31", Get<DataTable>(f, "dtFileCount").Rows[0]["Number of Lines"]);
+
+            // a blank record written as "" and a last field that ends in a quote (inches)
+            string content = "name,size,town\n" + string.Concat(Enumerable.Range(1, 30).Select(i => "n" + i + "," + i + ",\"Split, Town\"\n")) + "\"\"\nn31,31,Size 5\"\n";
+            Assert.Empty(Answering(() => f = Checked(Path.Combine(Path.GetDirectoryName(path), "sizes.csv"), content), null, "MessageBoxForm"));
+            Assert.True(Get<RadioButton>(f, "rbComma").Checked);
+            DataRow[] counts = Get<DataTable>(f, "dtFileCount").Rows.Cast<DataRow>().ToArray();
+            Assert.Contains(counts, r => (string)r["Line Length"] == "3" && (string)r["Number of Lines"] == "32");
+            Assert.Contains(counts, r => (string)r["Line Length"] == "1" && (string)r["Number of Lines"] == "1");
         }
 
         static Form1 ForExport(string name, out string output)

@@ -370,6 +370,9 @@ namespace TextMaster
 
             // check the current position against the lenght of the delimiter
             int intLength = Line.Length - 1;
+            // The end-of-line test at the bottom of the loop also holds before the first pass: a
+            // line of just a quote, or an empty quoted field (""), has nothing left to read.
+            blnExit = intInputCounter + 1 > intLength && blnQuotedString == false;
 
             // Start the loop
             try
@@ -454,8 +457,9 @@ namespace TextMaster
                             if (Line[intInputCounter] == chrQuote && Line[intInputCounter + 1] == Convert.ToChar("\n"))
                             {
                                 // The field was already added above, so the final add after the
-                                // loop is suppressed.
+                                // loop is suppressed, and the line ends at the newline.
                                 blnSkipAdding = true;
+                                blnExit = true;
                             }
                             else
                             {

@@ -884,6 +884,9 @@ namespace TextMaster
 				i++;
 			}
 			int Len = Line.Length-1;
+			// The stop test at the bottom of the loop also holds before the first pass: a line of
+			// just a quote, or an empty quoted field (""), has nothing left to read.
+			DoLoop = (i+1 > Len) && (Front == false);
 			while(DoLoop != true)
 			{
 				if (Front)
@@ -892,8 +895,8 @@ namespace TextMaster
 					{
 						// An unquoted field can still end on a quote directly before the
 						// delimiter; the pair is skipped together and the next field is read as
-						// quoted.
-						if ((Line[i] == Quote) && (Line[i+1] == Delimiter))
+						// quoted. A quote that ends the line is kept as text.
+						if ((i+1 < Line.Length) && (Line[i] == Quote) && (Line[i+1] == Delimiter))
 						{
 							LineFields.Add(x.ToString());
 							x.Length= 0;
@@ -939,6 +942,7 @@ namespace TextMaster
 						if ((Line[i] == Quote) && (Line[i+1] == Convert.ToChar("\n")))
 						{
 							Last = true;
+							DoLoop = true;
 						}
 						else
 						{
