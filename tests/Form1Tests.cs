@@ -149,6 +149,11 @@ namespace Tests
             Assert.Equal(new FileInfo(path).Length.ToString("###,###"), stats.Rows[0]["Value"]);
             Assert.Equal(100, Get<TextBox>(f, "txtFileLines").Text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Length);
             Assert.Equal("20", Get<DataGridView>(f, "dataGridView1").Rows[0].Cells[1].Value);
+
+            // the file gone while the worker reads it: its error is shown, and the program goes on
+            File.Delete(path);
+            Call(f, "FileCheckThreadCore");
+            Assert.Equal(new[] { "MessageBoxForm" }, Answering(() => Click(f, "timer1_Tick"), null, "MessageBoxForm").ToArray());
         }
 
         [Fact]

@@ -650,9 +650,16 @@ namespace TextMaster
                 }
             }
 
-            // The statistics object is replaced on every check, so the timer never sees counts
-            // from an earlier run.
+            // A check still running is stopped first, so only one worker writes the statistics.
+            if (TMQLThread != null && TMQLThread.IsAlive)
+            {
+                TMQLThread.Abort();
+                TMQLThread.Join();
+            }
+            // The statistics object and the error are replaced on every check, so the timer never
+            // sees counts from an earlier run.
             FileCheckStatistics = new Statistics(100000, 0, 100, 0);
+            FileCheckError = "";
             FileCheckStatistics.Delimiter = delimiter[0];
             if (rbFixed.Checked)
                 FileCheckStatistics.FileType = "FIX";
@@ -715,8 +722,8 @@ namespace TextMaster
         }
         /// <summary>
         /// Runs on a worker thread started by CheckFileThread and reads the whole file a second
-        /// time; results go only into FileCheckStatistics, which timer1_Tick reads on the UI thread
-        /// once the thread has ended.
+        /// time; results go only into FileCheckStatistics, and an error into FileCheckError, which
+        /// timer1_Tick reads on the UI thread once the thread has ended.
         /// </summary>
         private void FileCheckThreadCore()
         {
@@ -729,116 +736,131 @@ namespace TextMaster
 
 
 
-            StreamReader srFile = new StreamReader(txtFileName.Text, Encoding.Default);
-            int rCount = 0;
-            string wRow = srFile.ReadLine();
-
-            while (wRow != null)
+            StreamReader srFile = null;
+            try
             {
-                // For FIX files the histogram key is the character length of the line as a string;
-                // for delimited files it is the field count as an int. The two key types are never
-                // mixed within one run.
-                if (FileCheckStatistics.FileType == "FIX")
+                srFile = new StreamReader(txtFileName.Text, Encoding.Default);
+                int rCount = 0;
+                string wRow = srFile.ReadLine();
+
+                while (wRow != null)
                 {
-                    if (!FileCheckStatistics.fileSize.ContainsKey(wRow.Length.ToString()))
-                        FileCheckStatistics.fileSize.Add(wRow.Length.ToString(), 1);
+                    // For FIX files the histogram key is the character length of the line as a string;
+                    // for delimited files it is the field count as an int. The two key types are never
+                    // mixed within one run.
+                    if (FileCheckStatistics.FileType == "FIX")
+                    {
+                        if (!FileCheckStatistics.fileSize.ContainsKey(wRow.Length.ToString()))
+                            FileCheckStatistics.fileSize.Add(wRow.Length.ToString(), 1);
+                        else
+                            if (FileCheckStatistics.fileSize.Count < 100) FileCheckStatistics.fileSize[wRow.Length.ToString()] = (int)FileCheckStatistics.fileSize[wRow.Length.ToString()] + 1;
+                        FileCheckStatistics.LastLineLength = wRow.Length;
+                    }
                     else
-                        if (FileCheckStatistics.fileSize.Count < 100) FileCheckStatistics.fileSize[wRow.Length.ToString()] = (int)FileCheckStatistics.fileSize[wRow.Length.ToString()] + 1;
-                    FileCheckStatistics.LastLineLength = wRow.Length;
-                }
-                else
+                        if (wRow.Length > 0)
+                        {
+                            // The quote character passed to TMSplitLine is the double quote, so a
+                            // delimiter inside quotes does not start a new field, unlike the plain
+                            // Split used for empty lines.
+                            tMString = TMSplitLine(wRow, FileCheckStatistics.Delimiter, Convert.ToChar(@""""));
+                            if (!FileCheckStatistics.fileSize.ContainsKey(tMString.Count))
+                                FileCheckStatistics.fileSize.Add(tMString.Count, 1);
+                            else
+                                if (FileCheckStatistics.fileSize.Count < 100) FileCheckStatistics.fileSize[tMString.Count] = (int)FileCheckStatistics.fileSize[tMString.Count] + 1;
+                            FileCheckStatistics.LastLineLength = tMString.Count;
+                        }
+                        else
+                        {
+                            FileCheckStatistics.LastLineLength = 0;
+                            parts = wRow.Split(new char[] { FileCheckStatistics.Delimiter });
+                            if (!FileCheckStatistics.fileSize.ContainsKey(parts.Length))
+                                FileCheckStatistics.fileSize.Add(parts.Length, 1);
+                            else
+                                if (FileCheckStatistics.fileSize.Count < 100) FileCheckStatistics.fileSize[parts.Length] = (int)FileCheckStatistics.fileSize[parts.Length] + 1;
+                        }
+                    // Empty lines never set the first or expected length and never mark the file as
+                    // variable.
                     if (wRow.Length > 0)
                     {
-                        // The quote character passed to TMSplitLine is the double quote, so a
-                        // delimiter inside quotes does not start a new field, unlike the plain
-                        // Split used for empty lines.
-                        tMString = TMSplitLine(wRow, FileCheckStatistics.Delimiter, Convert.ToChar(@""""));
-                        if (!FileCheckStatistics.fileSize.ContainsKey(tMString.Count))
-                            FileCheckStatistics.fileSize.Add(tMString.Count, 1);
+                        // Only the first physical line sets FirstLineLength. If the file starts with
+                        // an empty line, rCount is already 1 when the first non-empty line arrives, so
+                        // FirstLineLength keeps its default.
+                        if (rCount == 0)
+                        {
+                            if (FileCheckStatistics.FileType == "FIX")
+                            {
+                                FileCheckStatistics.FirstLineLength = wRow.Length;
+                                FileCheckStatistics.ExpectedLineLength = wRow.Length;
+                            }
+                            else
+                            {
+                                FileCheckStatistics.FirstLineLength = tMString.Count;
+                                FileCheckStatistics.ExpectedLineLength = tMString.Count;
+                            }
+                        }
+                        // The reference length comes from the first non-empty line. Any later
+                        // non-empty line with a different length or field count marks the file as
+                        // variable, and the flag is never cleared.
+                        if (!RowLengthSet)
+                        {
+                            RowLengthSet = true;
+                            if (FileCheckStatistics.FileType == "FIX")
+                            {
+                                rowLength = wRow.Length;
+                            }
+                            else
+                            {
+                                tMString = TMSplitLine(wRow, FileCheckStatistics.Delimiter, Convert.ToChar(@""""));
+                                rowLength = tMString.Count;
+                            }
+                        }
                         else
-                            if (FileCheckStatistics.fileSize.Count < 100) FileCheckStatistics.fileSize[tMString.Count] = (int)FileCheckStatistics.fileSize[tMString.Count] + 1;
-                        FileCheckStatistics.LastLineLength = tMString.Count;
+                        {
+                            if (FileCheckStatistics.FileType == "FIX")
+                            {
+                                if (rowLength != wRow.Length)
+                                    FileCheckStatistics.VariableLength = true;
+                            }
+                            else
+                            {
+                                // tMString here still holds the split of the current line from the
+                                // histogram step, because that split runs for every non-empty
+                                // delimited line.
+                                if (rowLength != tMString.Count)
+                                    FileCheckStatistics.VariableLength = true;
+                            }
+                        }
                     }
+                    rCount++;
+                    // AddLine is given every line, empty ones too; TotalNoLines and ProcessedFileSize
+                    // shown by timer1_Tick come from the statistics object, not from rCount.
+                    FileCheckStatistics.AddLine(wRow);
+                    if (FileCheckStatistics.FileType == "FIX")
+                        LineLength = wRow.Length;
                     else
-                    {
-                        FileCheckStatistics.LastLineLength = 0;
-                        parts = wRow.Split(new char[] { FileCheckStatistics.Delimiter });
-                        if (!FileCheckStatistics.fileSize.ContainsKey(parts.Length))
-                            FileCheckStatistics.fileSize.Add(parts.Length, 1);
-                        else
-                            if (FileCheckStatistics.fileSize.Count < 100) FileCheckStatistics.fileSize[parts.Length] = (int)FileCheckStatistics.fileSize[parts.Length] + 1;
-                    }
-                // Empty lines never set the first or expected length and never mark the file as
-                // variable.
-                if (wRow.Length > 0)
-                {
-                    // Only the first physical line sets FirstLineLength. If the file starts with
-                    // an empty line, rCount is already 1 when the first non-empty line arrives, so
-                    // FirstLineLength keeps its default.
-                    if (rCount == 0)
-                    {
-                        if (FileCheckStatistics.FileType == "FIX")
-                        {
-                            FileCheckStatistics.FirstLineLength = wRow.Length;
-                            FileCheckStatistics.ExpectedLineLength = wRow.Length;
-                        }
-                        else
-                        {
-                            FileCheckStatistics.FirstLineLength = tMString.Count;
-                            FileCheckStatistics.ExpectedLineLength = tMString.Count;
-                        }
-                    }
-                    // The reference length comes from the first non-empty line. Any later
-                    // non-empty line with a different length or field count marks the file as
-                    // variable, and the flag is never cleared.
-                    if (!RowLengthSet)
-                    {
-                        RowLengthSet = true;
-                        if (FileCheckStatistics.FileType == "FIX")
-                        {
-                            rowLength = wRow.Length;
-                        }
-                        else
+                        if (wRow.Length > 0)
                         {
                             tMString = TMSplitLine(wRow, FileCheckStatistics.Delimiter, Convert.ToChar(@""""));
-                            rowLength = tMString.Count;
+                            LineLength = tMString.Count;
                         }
-                    }
-                    else
-                    {
-                        if (FileCheckStatistics.FileType == "FIX")
-                        {
-                            if (rowLength != wRow.Length)
-                                FileCheckStatistics.VariableLength = true;
-                        }
-                        else
-                        {
-                            // tMString here still holds the split of the current line from the
-                            // histogram step, because that split runs for every non-empty
-                            // delimited line.
-                            if (rowLength != tMString.Count)
-                                FileCheckStatistics.VariableLength = true;
-                        }
-                    }
-                }
-                rCount++;
-                // AddLine is given every line, empty ones too; TotalNoLines and ProcessedFileSize
-                // shown by timer1_Tick come from the statistics object, not from rCount.
-                FileCheckStatistics.AddLine(wRow);
-                if (FileCheckStatistics.FileType == "FIX")
-                    LineLength = wRow.Length;
-                else
-                    if (wRow.Length > 0)
-                    {
-                        tMString = TMSplitLine(wRow, FileCheckStatistics.Delimiter, Convert.ToChar(@""""));
-                        LineLength = tMString.Count;
-                    }
-                    else LineLength = 0;
+                        else LineLength = 0;
 
-                wRow = srFile.ReadLine();
+                    wRow = srFile.ReadLine();
+                }
+                srFile.Close();
+                srFile.Dispose();
             }
-            srFile.Close();
-            srFile.Dispose();
+            catch (Exception ex)
+            {
+                // Left unhandled, an error on this thread would end the program; timer1_Tick
+                // shows it instead of the partial counts.
+                FileCheckError = ex.Message;
+            }
+            finally
+            {
+                // Also reached when Cancel aborts the thread, so the file is not left open.
+                if (srFile != null) srFile.Close();
+            }
 
         }
 
@@ -874,6 +896,16 @@ namespace TextMaster
                 timer1.Enabled = false;
                 progressBar1.Visible = false;
                 this.Cursor = Cursors.Default;
+
+                // A worker that failed read only part of the file, so its error is shown and no
+                // counts.
+                if (FileCheckError != "")
+                {
+                    toolStripButtonCancel.Visible = false;
+                    toolStripButtonSizeCheck.Visible = true;
+                    MessageBox.Show(FileCheckError, "File Check Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    return;
+                }
 
                 // The "###,###,###,###,###" format prints an empty string for zero, so a count of
                 // 0 shows as blank.
@@ -935,9 +967,9 @@ namespace TextMaster
         {
             if (TMQLThread != null && TMQLThread.IsAlive)
             {
-                // Thread.Abort stops the worker wherever it is, so its StreamReader is not closed
-                // and FileCheckStatistics may hold partial counts; the timer is stopped first so
-                // those counts are not shown.
+                // Thread.Abort stops the worker wherever it is (its finally still closes the file),
+                // so FileCheckStatistics may hold partial counts; the timer is stopped so those
+                // counts are not shown.
                 TMQLThread.Abort();
                 timer1.Enabled = false;
                 toolStripButtonCancel.Visible = false;
