@@ -154,6 +154,13 @@ namespace Tests
             File.Delete(path);
             Call(f, "FileCheckThreadCore");
             Assert.Equal(new[] { "MessageBoxForm" }, Answering(() => Click(f, "timer1_Tick"), null, "MessageBoxForm").ToArray());
+
+            // more than 100 lengths: each is counted in full, by the check and by Process
+            f = Checked(path, string.Concat(Enumerable.Range(21, 120).Select(n => new string('x', n) + "\n")) + Lines("R", 600, 20));
+            count = Get<DataTable>(f, "dtFileCount");
+            Assert.Contains(count.Rows.Cast<DataRow>(), r => (string)r["Line Length"] == "20" && (string)r["Number of Lines"] == "600");
+            Call(f, "CheckFile");
+            Assert.Contains(count.Rows.Cast<DataRow>(), r => (string)r["Line Length"] == "20" && (string)r["Number of Lines"] == "600");
         }
 
         [Fact]

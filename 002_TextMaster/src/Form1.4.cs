@@ -753,7 +753,7 @@ namespace TextMaster
                         if (!FileCheckStatistics.fileSize.ContainsKey(wRow.Length.ToString()))
                             FileCheckStatistics.fileSize.Add(wRow.Length.ToString(), 1);
                         else
-                            if (FileCheckStatistics.fileSize.Count < 100) FileCheckStatistics.fileSize[wRow.Length.ToString()] = (int)FileCheckStatistics.fileSize[wRow.Length.ToString()] + 1;
+                            FileCheckStatistics.fileSize[wRow.Length.ToString()] = (int)FileCheckStatistics.fileSize[wRow.Length.ToString()] + 1;
                         FileCheckStatistics.LastLineLength = wRow.Length;
                     }
                     else
@@ -766,7 +766,7 @@ namespace TextMaster
                             if (!FileCheckStatistics.fileSize.ContainsKey(tMString.Count))
                                 FileCheckStatistics.fileSize.Add(tMString.Count, 1);
                             else
-                                if (FileCheckStatistics.fileSize.Count < 100) FileCheckStatistics.fileSize[tMString.Count] = (int)FileCheckStatistics.fileSize[tMString.Count] + 1;
+                                FileCheckStatistics.fileSize[tMString.Count] = (int)FileCheckStatistics.fileSize[tMString.Count] + 1;
                             FileCheckStatistics.LastLineLength = tMString.Count;
                         }
                         else
@@ -776,7 +776,7 @@ namespace TextMaster
                             if (!FileCheckStatistics.fileSize.ContainsKey(parts.Length))
                                 FileCheckStatistics.fileSize.Add(parts.Length, 1);
                             else
-                                if (FileCheckStatistics.fileSize.Count < 100) FileCheckStatistics.fileSize[parts.Length] = (int)FileCheckStatistics.fileSize[parts.Length] + 1;
+                                FileCheckStatistics.fileSize[parts.Length] = (int)FileCheckStatistics.fileSize[parts.Length] + 1;
                         }
                     // Empty lines never set the first or expected length and never mark the file as
                     // variable.

@@ -473,12 +473,7 @@ namespace TextMaster
 						}
 						else
 						{
-							// Once the table holds 100 distinct keys, existing counts stop
-							// growing. New keys are still added, each with a count of 1.
-							if (ht.Count < 100)
-							{
-								ht[LineRead.Length.ToString()] = System.Convert.ToInt32(ht[LineRead.Length.ToString()]) + 1;
-							}
+							ht[LineRead.Length.ToString()] = System.Convert.ToInt32(ht[LineRead.Length.ToString()]) + 1;
 						}
 					}
 					else
@@ -495,10 +490,7 @@ namespace TextMaster
 							}
 							else
 							{
-								if (ht.Count < 100)
-								{
-									ht[fields.Count] = System.Convert.ToInt32(ht[fields.Count]) + 1;
-								}
+								ht[fields.Count] = System.Convert.ToInt32(ht[fields.Count]) + 1;
 
 							}
 						}
@@ -513,10 +505,7 @@ namespace TextMaster
 							}
 							else
 							{
-								if (ht.Count < 100)
-								{
-									ht[properties.Length] = System.Convert.ToInt32(ht[properties.Length]) + 1;
-								}
+								ht[properties.Length] = System.Convert.ToInt32(ht[properties.Length]) + 1;
 							}
 						}
 					}
