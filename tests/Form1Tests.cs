@@ -155,6 +155,19 @@ namespace Tests
             Call(f, "FileCheckThreadCore");
             Assert.Equal(new[] { "MessageBoxForm" }, Answering(() => Click(f, "timer1_Tick"), null, "MessageBoxForm").ToArray());
 
+            // while a 3 GB file is read, the bar shows the share read
+            ManualResetEvent done = new ManualResetEvent(false);
+            Thread worker = new Thread(() => done.WaitOne());
+            worker.Start();
+            f.GetType().GetField("TMQLThread", All).SetValue(f, worker);
+            Statistics reading = Get<Statistics>(f, "FileCheckStatistics");
+            reading.FileSize = 3000000000;
+            reading.ProcessedFileSize = 1000000000;
+            Click(f, "timer1_Tick");
+            ProgressBar bar = Get<ProgressBar>(f, "progressBar1");
+            Assert.Equal(1.0 / 3, (double)bar.Value / bar.Maximum, 2);
+            done.Set();
+
             // more than 100 lengths: each is counted in full, by the check and by Process
             f = Checked(path, string.Concat(Enumerable.Range(21, 120).Select(n => new string('x', n) + "\n")) + Lines("R", 600, 20));
             count = Get<DataTable>(f, "dtFileCount");

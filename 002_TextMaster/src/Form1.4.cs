@@ -883,11 +883,11 @@ namespace TextMaster
             {
                 if (FileCheckStatistics.FileSize > 0)
                 {
-                    // FileSize is a long cast to int, so the bar range holds only for files under
-                    // int.MaxValue bytes.
-                    progressBar1.Maximum = (int)FileCheckStatistics.FileSize;
+                    // The bar counts percent read, as an int bar cannot hold the byte count of a
+                    // file over 2 GB.
+                    progressBar1.Maximum = 100;
                     progressBar1.Minimum = 0;
-                    progressBar1.Value = (int)FileCheckStatistics.ProcessedFileSize;
+                    progressBar1.Value = (int)(FileCheckStatistics.ProcessedFileSize * 100 / FileCheckStatistics.FileSize);
                 }
                 return;
             }
