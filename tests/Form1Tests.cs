@@ -232,6 +232,16 @@ namespace Tests
             Assert.InRange(lines.Length, 1, 10);
             // the label is the number of the line written: "(5)-L0005xxxxxxx"
             Assert.All(lines, l => Assert.Matches(@"^\((\d+)\)-L0*\1x{7}$", l));
+
+            // a scan in this mode leaves the number of lines to pick from, so the export picks
+            // from the whole file
+            Call(f, "CheckFileThread");
+            Get<Thread>(f, "TMQLThread").Join();
+            Click(f, "timer1_Tick");
+            Assert.Equal("100", Get<TextBox>(f, "txtFromLine").Text);
+            Get<TextBox>(f, "txtNoSampleLines").Text = "10";
+            Click(f, "menuItem3_Click_1");
+            Assert.InRange(File.ReadAllLines(output).Length, 5, 10);
         }
 
         [Fact]

@@ -915,7 +915,9 @@ namespace TextMaster
 
                 txtNoLines.Text = FileCheckStatistics.TotalNoLines.ToString();
 
-                txtFromLine.Text = "1";
+                // In the random modes the box holds the number of lines to pick from, as their
+                // buttons set it.
+                txtFromLine.Text = rbSequential.Checked ? "1" : txtNoLines.Text;
                 txtNoSampleLines.Text = FileCheckStatistics.TotalNoLines.ToString();
 
                 txtFirstLineLength.Text = FileCheckStatistics.FirstLineLength.ToString("###,###,###,###,###");

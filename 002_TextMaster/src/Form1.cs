@@ -618,9 +618,9 @@ namespace TextMaster
 				this.sBar.Panels[0].Text = st.TotalNoLines.ToString("###,###,###,###,###");
 				this.sBar.Panels[2].Text = "End " + DateTime.Now.ToShortTimeString();
 				txtNoLines.Text = counter.ToString() ;
-				txtFromLine.Text = "1";
-				// After a scan, the export fields default to the whole file: start at line 1 and
-				// sample every line.
+				txtFromLine.Text = rbSequential.Checked ? "1" : txtNoLines.Text;
+				// After a scan, the export fields default to the whole file: start at line 1 (in
+				// the random modes, pick from every line) and sample every line.
 				txtNoSampleLines.Text = counter.ToString();
 
 
