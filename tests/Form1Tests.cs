@@ -448,5 +448,19 @@ namespace Tests
             Assert.False(k.OK);
             Assert.NotEqual("", k.Error);
         }
+
+        /// <summary>
+        /// Ten minutes in, with 60 % of a file read, the end is about 16 2/3 minutes after the start.
+        /// </summary>
+        [Fact]
+        public void Statistics_EstimatedCompletion_ScalesTheTimeByTheShareRead()
+        {
+            Statistics st = new Statistics(100000, 0, 100, 1000);
+            typeof(Statistics).GetField("dtStartTime", All).SetValue(st, DateTime.Now.AddMinutes(-10));
+            st.EstimatedComplition = DateTime.Now;
+            for (int i = 0; i < 6; i++) st.AddLine(new string('x', 100));
+            st.RecalculateComplitionTime();
+            Assert.InRange(st.EstimatedComplition, DateTime.Now.AddMinutes(6), DateTime.Now.AddMinutes(7));
+        }
     }
 }

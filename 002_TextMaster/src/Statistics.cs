@@ -261,11 +261,10 @@ namespace TextMaster
 
           if (lngEstimatedLineCount > 0)
           {
-            // The elapsed whole seconds are scaled by the integer ratio of file size to the
-            // estimated bytes read. For example, 30 s × (1,000,000 / 100,000) = 300 s after the
-            // start. Because the division truncates, the ratio becomes 0 once the estimate exceeds
-            // the file size.
-            lngTimeModifier = (long)(dtTime - dtStartTime).TotalSeconds * (longFileSize / lngEstimatedLineCount);
+            // The elapsed seconds are scaled by the ratio of file size to the estimated bytes
+            // read. For example, 30 s × (1,000,000 / 100,000) = 300 s after the start, and 30 s
+            // at 60 % read gives 50 s. Multiplying before dividing keeps the fraction.
+            lngTimeModifier = (long)((dtTime - dtStartTime).TotalSeconds * longFileSize / lngEstimatedLineCount);
 
             dtETC = dtETC.AddSeconds(lngTimeModifier);
 
