@@ -24,7 +24,6 @@ namespace TextMaster
 			// not held by e.Cancel.
 			if (ProfileDeleteInProgress == true)
 			{
-				e.Cancel = true; 
 				return;
 			}
 
