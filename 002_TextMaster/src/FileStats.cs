@@ -106,6 +106,7 @@ namespace TextMaster
         /// <param name="FileName"></param>
         public void ProcessFile(string FileName)
         {
+            StreamReader srInput = null;
             try
             {
                 // Get the extension from file
@@ -113,7 +114,7 @@ namespace TextMaster
                 strFileExtension = fileInfo.Extension;
 
                 // Create a streamreader
-                StreamReader srInput = new StreamReader(FileName, Encoding.Default);
+                srInput = new StreamReader(FileName, Encoding.Default);
 
                 // Read the first line
                 line = srInput.ReadLine();
@@ -255,6 +256,11 @@ namespace TextMaster
                 throw E;
 
             }
+            finally
+            {
+                // A line that fails to split leaves the reader open unless it is closed here.
+                if (srInput != null) srInput.Close();
+            }
 
            
         }
@@ -289,18 +295,18 @@ namespace TextMaster
             while (idenum.MoveNext())
             {
                 // Ties keep whichever entry the Hashtable enumerates first, and that order is not
-                // defined. Convert.ToInt16 accepts at most 32767, which covers the 10,000-line
-                // sample.
+                // defined. Convert.ToInt16 accepts at most 32767, which covers the counts of the
+                // 10,000-line sample; a key, being a line length, can be longer.
                 if (Convert.ToInt16(idenum.Value) > intMaxCount)
                 {
                     intMaxCount = Convert.ToInt16(idenum.Value);
-                    intMaxLength = Convert.ToInt16(idenum.Key);
+                    intMaxLength = Convert.ToInt32(idenum.Key);
                 }
                 
                 intTotalCount = intTotalCount + Convert.ToInt16(idenum.Value);
                 // This sums each distinct key once, not once per line. For example, lengths {80: 9
                 // lines, 82: 1 line} give a TotalLength of 162.
-                intTotalLength = intTotalLength + Convert.ToInt16(idenum.Key);
+                intTotalLength = intTotalLength + Convert.ToInt32(idenum.Key);
                 
             }
             

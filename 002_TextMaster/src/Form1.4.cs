@@ -233,6 +233,7 @@ namespace TextMaster
                 // the profile name with no extension set.
                 pos = fileName.LastIndexOf(".");
                 ProfileActiveForm.txtProfileName.Text = fileName;
+                ProfileActiveForm.txtFileExtension.Text = "";
                 if (pos > 0)
                 {
                     string ext = fileName.Substring(pos + 1);
