@@ -149,6 +149,31 @@ namespace Tests
             Assert.Equal(new FileInfo(path).Length.ToString("###,###"), stats.Rows[0]["Value"]);
             Assert.Equal(100, Get<TextBox>(f, "txtFileLines").Text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Length);
             Assert.Equal("20", Get<DataGridView>(f, "dataGridView1").Rows[0].Cells[1].Value);
+
+            // the file gone while the worker reads it: its error is shown, and the program goes on
+            File.Delete(path);
+            Call(f, "FileCheckThreadCore");
+            Assert.Equal(new[] { "MessageBoxForm" }, Answering(() => Click(f, "timer1_Tick"), null, "MessageBoxForm").ToArray());
+
+            // while a 3 GB file is read, the bar shows the share read
+            ManualResetEvent done = new ManualResetEvent(false);
+            Thread worker = new Thread(() => done.WaitOne());
+            worker.Start();
+            f.GetType().GetField("TMQLThread", All).SetValue(f, worker);
+            Statistics reading = Get<Statistics>(f, "FileCheckStatistics");
+            reading.FileSize = 3000000000;
+            reading.ProcessedFileSize = 1000000000;
+            Click(f, "timer1_Tick");
+            ProgressBar bar = Get<ProgressBar>(f, "progressBar1");
+            Assert.Equal(1.0 / 3, (double)bar.Value / bar.Maximum, 2);
+            done.Set();
+
+            // more than 100 lengths: each is counted in full, by the check and by Process
+            f = Checked(path, string.Concat(Enumerable.Range(21, 120).Select(n => new string('x', n) + "\n")) + Lines("R", 600, 20));
+            count = Get<DataTable>(f, "dtFileCount");
+            Assert.Contains(count.Rows.Cast<DataRow>(), r => (string)r["Line Length"] == "20" && (string)r["Number of Lines"] == "600");
+            Call(f, "CheckFile");
+            Assert.Contains(count.Rows.Cast<DataRow>(), r => (string)r["Line Length"] == "20" && (string)r["Number of Lines"] == "600");
         }
 
         [Fact]
@@ -160,6 +185,14 @@ namespace Tests
             Assert.True(Get<RadioButton>(f, "rbComma").Checked);
             Assert.Equal("3", Get<DataTable>(f, "dtFileLength").Rows[1]["Length"]);
             Assert.Equal("31", Get<DataTable>(f, "dtFileCount").Rows[0]["Number of Lines"]);
+
+            // a blank record written as "" and a last field that ends in a quote (inches)
+            string content = "name,size,town\n" + string.Concat(Enumerable.Range(1, 30).Select(i => "n" + i + "," + i + ",\"Split, Town\"\n")) + "\"\"\nn31,31,Size 5\"\n";
+            Assert.Empty(Answering(() => f = Checked(Path.Combine(Path.GetDirectoryName(path), "sizes.csv"), content), null, "MessageBoxForm"));
+            Assert.True(Get<RadioButton>(f, "rbComma").Checked);
+            DataRow[] counts = Get<DataTable>(f, "dtFileCount").Rows.Cast<DataRow>().ToArray();
+            Assert.Contains(counts, r => (string)r["Line Length"] == "3" && (string)r["Number of Lines"] == "32");
+            Assert.Contains(counts, r => (string)r["Line Length"] == "1" && (string)r["Number of Lines"] == "1");
         }
 
         static Form1 ForExport(string name, out string output)
@@ -199,6 +232,16 @@ namespace Tests
             Assert.InRange(lines.Length, 1, 10);
             // the label is the number of the line written: "(5)-L0005xxxxxxx"
             Assert.All(lines, l => Assert.Matches(@"^\((\d+)\)-L0*\1x{7}$", l));
+
+            // a scan in this mode leaves the number of lines to pick from, so the export picks
+            // from the whole file
+            Call(f, "CheckFileThread");
+            Get<Thread>(f, "TMQLThread").Join();
+            Click(f, "timer1_Tick");
+            Assert.Equal("100", Get<TextBox>(f, "txtFromLine").Text);
+            Get<TextBox>(f, "txtNoSampleLines").Text = "10";
+            Click(f, "menuItem3_Click_1");
+            Assert.InRange(File.ReadAllLines(output).Length, 5, 10);
         }
 
         [Fact]
@@ -458,6 +501,20 @@ namespace Tests
             }, "DialogForm", "MessageBoxForm");
             w.Dispose();
             Assert.Equal(new[] { "DialogForm", "MessageBoxForm" }, seen.ToArray());
+        }
+
+        /// <summary>
+        /// Ten minutes in, with 60 % of a file read, the end is about 16 2/3 minutes after the start.
+        /// </summary>
+        [Fact]
+        public void Statistics_EstimatedCompletion_ScalesTheTimeByTheShareRead()
+        {
+            Statistics st = new Statistics(100000, 0, 100, 1000);
+            typeof(Statistics).GetField("dtStartTime", All).SetValue(st, DateTime.Now.AddMinutes(-10));
+            st.EstimatedComplition = DateTime.Now;
+            for (int i = 0; i < 6; i++) st.AddLine(new string('x', 100));
+            st.RecalculateComplitionTime();
+            Assert.InRange(st.EstimatedComplition, DateTime.Now.AddMinutes(6), DateTime.Now.AddMinutes(7));
         }
     }
 }
