@@ -43,7 +43,7 @@ namespace Tests
         /// Runs act while a timer handles every visible form of the named types (default: closes it).
         /// Returns the type names it met.
         /// </summary>
-        static List<string> Answering(Action act, Action<Form> answer, params string[] types)
+        internal static List<string> Answering(Action act, Action<Form> answer, params string[] types)
         {
             List<string> seen = new List<string>();
             System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
@@ -407,9 +407,7 @@ namespace Tests
             // a dot in the folder's name is not the data file's extension
             string path = Path.Combine(Folder("wizard.fix"), "people.txt");
             File.WriteAllText(path, "1  Ana       Zagreb    \n");
-            WizardConnection w = new WizardConnection();
-            w.FillFields(path, "", "FIX");
-            w.Show();
+            WizardConnection w = Wizard(path, "", "FIX");
             DataGridView grid = Get<DataGridView>(w, "dataGridViewFields");
             grid.Focus();
             // as a user: each field on the new-row line; Start (after the first) and Length fill in on entering them; Save

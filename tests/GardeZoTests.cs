@@ -1,7 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using System.Linq;
-using System.Windows.Forms;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraVerticalGrid;
@@ -42,16 +40,8 @@ namespace Tests
         {
             AdminConsoleCE ace = new AdminConsoleCE { ServerName = "localhost", ConnectionTimeOut = 1 };
             // The external catalog's name comes from the database, which is not here: its error box is closed.
-            Timer closer = new Timer { Interval = 50 };
-            closer.Tick += delegate
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(o => o.GetType().Name == "MessageBoxForm").ToList())
-                    box.Close();
-            };
-            closer.Start();
-            SqlConnection stored;
-            try { stored = ace.GetExternalSQLConnection(); }
-            finally { closer.Stop(); closer.Dispose(); }
+            SqlConnection stored = null;
+            Form1Tests.Answering(() => stored = ace.GetExternalSQLConnection(), null, "MessageBoxForm");
             Assert.NotNull(stored);
             Assert.Same(stored, ace.GetExternalSQLConnection(false));
         }

@@ -848,8 +848,6 @@ namespace TextMaster
 
                     wRow = srFile.ReadLine();
                 }
-                srFile.Close();
-                srFile.Dispose();
             }
             catch (Exception ex)
             {
@@ -859,7 +857,7 @@ namespace TextMaster
             }
             finally
             {
-                // Also reached when Cancel aborts the thread, so the file is not left open.
+                // Closes the file after the last line, after an error, and when Cancel aborts the thread.
                 if (srFile != null) srFile.Close();
             }
 
