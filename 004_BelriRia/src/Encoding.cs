@@ -35,7 +35,7 @@ namespace BelriRia
                 // If Default was ticked, unticking it runs cbDefault_CheckedChanged. That enables
                 // the lists and selects the first entry, which stays selected if no item below
                 // matches value.
-                this.cbDefault.Checked = false; ;
+                this.cbDefault.Checked = false;
                 for (int i = 0; i < comboBoxEncodings.Items.Count; i++)
                     if (comboBoxEncodings.Items[i].ToString().Substring(0, 6).Trim() == value.ToString())
                     {
@@ -65,7 +65,7 @@ namespace BelriRia
                 System.Text.Encoding e = ei.GetEncoding();
                 // PadLeft(6) keeps every code page inside the first six characters, which is the
                 // width the CodePageNo setter reads.
-                comboBoxEncodings.Items.Add(ei.CodePage.ToString().PadLeft(6) + " - " + ei.Name.ToString().ToUpper() + " (WCP " + e.WindowsCodePage.ToString() + ")");
+                comboBoxEncodings.Items.Add(ei.CodePage.ToString().PadLeft(6) + " - " + ei.Name.ToUpper() + " (WCP " + e.WindowsCodePage.ToString() + ")");
             }
         }
 
