@@ -575,7 +575,7 @@ namespace GardeZo
                             objDBCMSSQLReader.Read();
 
                             intDisplayID = Convert.ToInt32(objDBCMSSQLReader[0].ToString());
-                            strDescription = (String)objDBCMSSQLReader[1].ToString();
+                            strDescription = objDBCMSSQLReader[1].ToString();
                             blIsActive = Convert.ToBoolean(objDBCMSSQLReader[2].ToString());
                             blRushEnabled = Convert.ToBoolean(objDBCMSSQLReader[3].ToString());
                             strWeightFactor = objDBCMSSQLReader[4].ToString();
