@@ -15,15 +15,15 @@ namespace GardeZo
         /// and day-first cultures, so replacements should keep that symmetry or use an explicit
         /// DateTime constructor.
         /// </summary>
-        private DateTime dtCOD = new DateTime( Convert.ToDateTime("04/04/2010").Ticks );
-        private DateTime dtDOD = new DateTime(Convert.ToDateTime("05/05/2010").Ticks);
-        private DateTime dtDOB = new DateTime(Convert.ToDateTime("04/04/1959").Ticks);
-        private DateTime dtFCD = new DateTime(Convert.ToDateTime("10/10/2010").Ticks);
+        private DateTime dtCOD = Convert.ToDateTime("04/04/2010");
+        private DateTime dtDOD = Convert.ToDateTime("05/05/2010");
+        private DateTime dtDOB = Convert.ToDateTime("04/04/1959");
+        private DateTime dtFCD = Convert.ToDateTime("10/10/2010");
         /// <summary>
         /// All five date fields start with fixed sample values rather than DateTime.MinValue, so a
         /// new referral opens in the grid already showing plausible dates.
         /// </summary>
-        private DateTime dtMBD = new DateTime(Convert.ToDateTime("11/11/2010").Ticks);
+        private DateTime dtMBD = Convert.ToDateTime("11/11/2010");
 
         /// <summary>
         /// The string fields also start with sample text. The grid shows it as the current value of
