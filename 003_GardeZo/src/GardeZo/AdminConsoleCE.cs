@@ -453,14 +453,14 @@ namespace GardeZo
                 
                 sqlComm.Connection = sqlConn;
                 
-                sqlComm.CommandText = string.Format("select NoteID FROM BAM_Case_MSTR WHERE CaseID=" + CaseID + "");
+                sqlComm.CommandText = "select NoteID FROM BAM_Case_MSTR WHERE CaseID=" + CaseID;
                 try
                 {
                     CaseNoteID = (int)sqlComm.ExecuteScalar();
                 }
                 catch {CaseNoteID=-1;}
                 
-                sqlComm.CommandText = string.Format("select NoteID FROM BAM_Case_Service WHERE CaseID=" + CaseID +" and ServiceID = " + ServiceID + "");
+                sqlComm.CommandText = "select NoteID FROM BAM_Case_Service WHERE CaseID=" + CaseID +" and ServiceID = " + ServiceID;
                 try
                 {
                     ServiceNoteID = (int)sqlComm.ExecuteScalar();
