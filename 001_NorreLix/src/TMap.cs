@@ -165,7 +165,7 @@ namespace NorreLix
 							if(subNode.Name.ToUpper()=="FIELD")
 							{
 								INFieldArray[intI]=new TMapField();
-								INFieldArray[intI].Name=subNode.Attributes[0].Value.ToString();
+								INFieldArray[intI].Name=subNode.Attributes[0].Value;
 								foreach(System.Xml.XmlNode subsubNode in subNode.ChildNodes)
 								{
 									switch(subsubNode.Name.ToUpper())
@@ -199,7 +199,7 @@ namespace NorreLix
 							if(subNode.Name.ToUpper()=="FIELD")
 							{
 								OUTFieldArray[intI]=new TMapField();
-								OUTFieldArray[intI].Name=subNode.Attributes[0].Value.ToString();
+								OUTFieldArray[intI].Name=subNode.Attributes[0].Value;
 								foreach(System.Xml.XmlNode subsubNode in subNode.ChildNodes)
 								{
 									switch(subsubNode.Name.ToUpper())
