@@ -143,8 +143,8 @@ namespace NorreLix
                     for (i = 0; i < SingleValues.Count; i++)
                     {
                         myRow = dtFileComponents.NewRow();
-                        myRow[0] = (object)(FileNameStartsWith + SingleValues[i] + FileExtension);
-                        myRow[1] = (object)Counters[i].ToString();
+                        myRow[0] = FileNameStartsWith + SingleValues[i] + FileExtension;
+                        myRow[1] = Counters[i].ToString();
                         dtFileComponents.Rows.Add(myRow);
                     }
                 }
@@ -167,8 +167,8 @@ namespace NorreLix
                             strFName += (string)dtHSplitTable.Rows[i][j];
                         }
                         myRow = dtFileComponents.NewRow();
-                        myRow[0] = (object)(strFName + FileExtension);
-                        myRow[1] = (object)Counters[i].ToString(); ;
+                        myRow[0] = strFName + FileExtension;
+                        myRow[1] = Counters[i].ToString();
                         dtFileComponents.Rows.Add(myRow);
                     }
                 }
