@@ -1164,8 +1164,6 @@ namespace NorreLix
             if (CommandText.IndexOf(INCommandComponent) == CommandText.LastIndexOf(INCommandComponent)
                 && CommandText.IndexOf(INCommandComponent) > -1 && !IsInLiterals(CommandText.IndexOf(INCommandComponent)+1))
             {
-                TmpOccurences = 1;
-                int tmpPos = CommandText.IndexOf(INCommandComponent);
                 return true;
 
             }
@@ -2112,7 +2110,7 @@ namespace NorreLix
                             }
                             else
                             {
-                                Backup(TMQLStatement, (TMQLParser)null);
+                                Backup(TMQLStatement, null);
                             }
                         }
 
