@@ -1139,7 +1139,7 @@ namespace NorreLix
             foreach (string TMQLCommandString in Extensions)
             {
 
-                if (NumberOfOccurrences(INLine, TMQLCommandString))
+                if (OccursOnce(INLine, TMQLCommandString))
                 {
                     return true;
                 }
@@ -1149,7 +1149,7 @@ namespace NorreLix
         }
 
 
-        private bool NumberOfOccurrences(string CommandText, string INCommandComponent)
+        private bool OccursOnce(string CommandText, string INCommandComponent)
         {
 
             // simplest parse 
