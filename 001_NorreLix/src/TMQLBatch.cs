@@ -344,13 +344,11 @@ namespace NorreLix
                     }
                     else
                     {
-                        // STEP 1 
                         // check if concatenation flag is off = TRUE 
                         //     if off start saving lines from original until chr(10) 
                         // search for keyword. If keyword found continue to next line 
 
 
-                        // START 
                         // check if concatenation flag is off = TRUE 
                         if (!IsConcatenationActiveOn)
                         {
