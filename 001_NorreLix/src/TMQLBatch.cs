@@ -344,13 +344,11 @@ namespace NorreLix
                     }
                     else
                     {
-                        // STEP 1 
                         // check if concatenation flag is off = TRUE 
                         //     if off start saving lines from original until chr(10) 
                         // search for keyword. If keyword found continue to next line 
 
 
-                        // START 
                         // check if concatenation flag is off = TRUE 
                         if (!IsConcatenationActiveOn)
                         {
@@ -1139,7 +1137,7 @@ namespace NorreLix
             foreach (string TMQLCommandString in Extensions)
             {
 
-                if (NumberOfOccurrences(INLine, TMQLCommandString))
+                if (OccursOnce(INLine, TMQLCommandString))
                 {
                     return true;
                 }
@@ -1149,7 +1147,7 @@ namespace NorreLix
         }
 
 
-        private bool NumberOfOccurrences(string CommandText, string INCommandComponent)
+        private bool OccursOnce(string CommandText, string INCommandComponent)
         {
 
             // simplest parse 
@@ -1164,8 +1162,6 @@ namespace NorreLix
             if (CommandText.IndexOf(INCommandComponent) == CommandText.LastIndexOf(INCommandComponent)
                 && CommandText.IndexOf(INCommandComponent) > -1 && !IsInLiterals(CommandText.IndexOf(INCommandComponent)+1))
             {
-                TmpOccurences = 1;
-                int tmpPos = CommandText.IndexOf(INCommandComponent);
                 return true;
 
             }
@@ -2112,7 +2108,7 @@ namespace NorreLix
                             }
                             else
                             {
-                                Backup(TMQLStatement, (TMQLParser)null);
+                                Backup(TMQLStatement, null);
                             }
                         }
 
