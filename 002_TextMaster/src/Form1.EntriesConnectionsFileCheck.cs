@@ -939,9 +939,9 @@ namespace TextMaster
                 {
                     myRow = dtFileCount.NewRow();
                     double l = Convert.ToInt64(dE.Value);
-                    myRow["Number of Lines"] = l.ToString("###,###,###,###,###"); ;
+                    myRow["Number of Lines"] = l.ToString("###,###,###,###,###");
                     l = Convert.ToInt64(dE.Key);
-                    myRow["Line Length"] = l.ToString("###,###,###,###,###"); ;
+                    myRow["Line Length"] = l.ToString("###,###,###,###,###");
                     dtFileCount.Rows.Add(myRow);
                 }
 

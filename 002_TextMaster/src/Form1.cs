@@ -27,7 +27,7 @@ namespace TextMaster
 		{
 			if (openFileDialog.ShowDialog() != DialogResult.Cancel) 
 			{
-				txtFileName.Text = openFileDialog.FileName.ToString();
+				txtFileName.Text = openFileDialog.FileName;
 			}
 		}
 
@@ -696,7 +696,7 @@ namespace TextMaster
 
 		private void saveFileDialog_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			txtOutputFile.Text = saveFileDialog.FileName.ToString();
+			txtOutputFile.Text = saveFileDialog.FileName;
 		}
 
 		/// <summary>
@@ -1411,7 +1411,7 @@ namespace TextMaster
 			}
 			else
 			{
-				groupBoxLength.Enabled = false;;
+				groupBoxLength.Enabled = false;
 				txtExportLineLength.Text = "0";
 				txtExportLineLength.Enabled = false;
 			}
