@@ -321,7 +321,7 @@ namespace TextMaster
             {
                 // Integer division truncates the result. For example, 3 of 4 lines gives 75, and 2
                 // of 3 lines gives 66.
-                T.Percentage = Convert.ToInt32(100 * intMaxCount / intTotalCount);
+                T.Percentage = 100 * intMaxCount / intTotalCount;
             }
             else
             {

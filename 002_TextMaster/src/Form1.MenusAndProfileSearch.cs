@@ -390,17 +390,17 @@ namespace TextMaster
 				DataTableReader dtr = dataSet2.Tables[0].CreateDataReader();
 				while (dtr.Read())
 				{
-					if (((string)dtr.GetValue(0).ToString() == comboBoxProfiles.Text) )
+					if (dtr.GetValue(0).ToString() == comboBoxProfiles.Text)
 					{
-						if((((string)dtr.GetValue(1).ToString()).EndsWith("\\")))
+						if(dtr.GetValue(1).ToString().EndsWith("\\"))
 						{
-							ProfileName = (string) dtr.GetValue(1).ToString() + 
-								(string)dtr.GetValue(0).ToString() + ".xml";
+							ProfileName = dtr.GetValue(1).ToString() + 
+								dtr.GetValue(0).ToString() + ".xml";
 						}
 						else
 						{
-							ProfileName = (string) dtr.GetValue(1).ToString() + "\\" + 
-								(string)dtr.GetValue(0).ToString() + ".xml";
+							ProfileName = dtr.GetValue(1).ToString() + "\\" + 
+								dtr.GetValue(0).ToString() + ".xml";
 						}
 						if (!File.Exists(ProfileName))
 						{
@@ -526,11 +526,11 @@ namespace TextMaster
 						}
 						// A limit of 0 or less turns off that line-count check. txtNoLines must
 						// hold a number, or Convert throws and the search ends in the catch.
-						if ((Convert.ToInt32(A.MinNoLines) > Convert.ToInt32(txtNoLines.Text)) && (A.MinNoLines > 0))
+						if ((A.MinNoLines > Convert.ToInt32(txtNoLines.Text)) && (A.MinNoLines > 0))
 						{
 							matchfound=false;
 						}
-						if ((Convert.ToInt32(A.MaxNoLines) < Convert.ToInt32(txtNoLines.Text)) && (A.MaxNoLines > 0))
+						if ((A.MaxNoLines < Convert.ToInt32(txtNoLines.Text)) && (A.MaxNoLines > 0))
 						{
 							matchfound=false;
 						}
@@ -604,7 +604,7 @@ namespace TextMaster
 				comboBoxProfiles.Items.Clear();
 				while (dtr.Read())
 				{
-					comboBoxProfiles.Items.Add((string)dtr.GetValue(0).ToString());
+					comboBoxProfiles.Items.Add(dtr.GetValue(0).ToString());
 				}
 				if ( comboBoxProfiles.Items.Count > 0)
 				{
@@ -625,7 +625,7 @@ namespace TextMaster
 				comboBoxLogs.Items.Clear();
 				while (dtr.Read())
 				{
-					comboBoxLogs.Items.Add((string)dtr.GetValue(0).ToString());
+					comboBoxLogs.Items.Add(dtr.GetValue(0).ToString());
 				}
 				if ( comboBoxLogs.Items.Count > 0)
 				{

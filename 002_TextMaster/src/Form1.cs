@@ -1292,10 +1292,9 @@ namespace TextMaster
 			}
 			else
 			{
-				// Integer division happens before the conversion, so the remainder is dropped. For
-				// example, 105/10 gives 10, and the last 5 lines can never be picked except
-				// through the clamp below.
-				Interval = System.Convert.ToInt32(TotalNo/SampleSize);
+				// Integer division drops the remainder. For example, 105/10 gives 10, and the last
+				// 5 lines can never be picked except through the clamp below.
+				Interval = TotalNo/SampleSize;
 			}
 		
 			int[] rows = new int[SampleSize];
