@@ -63,8 +63,6 @@ namespace TextMaster
                     MessageBox.Show("Invalid file name." + " File logging aborted.", "Invalid File Name", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return;
                 }
-                string path = txtFileName.Text.Substring(0, pos + 1);
-                string fileName = txtFileName.Text.Substring(pos + 1);
 
                 LogActiveForm.txtFileName.Text = txtFileName.Text.Substring(pos + 1);
                 LogActiveForm.txtFilePath.Text = txtFileName.Text.Substring(0, pos + 1);
@@ -85,7 +83,6 @@ namespace TextMaster
                     if (rbPipe.Checked) LogActiveForm.cbDelimiter.SelectedIndex = 3;
                     if (rbOther.Checked)
                     {
-                        string str = txtDelimiter.Text;
                         LogActiveForm.cbDelimiter.Text = txtDelimiter.Text;
                     }
 
@@ -205,7 +202,6 @@ namespace TextMaster
                     MessageBox.Show("Invalid file name." + " Profile save aborted.", "Profile Save Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return;
                 }
-                string path = txtFileName.Text.Substring(0, pos + 1);
                 fileName = txtFileName.Text.Substring(pos + 1);
 
                 if (rbFixed.Checked)
@@ -223,7 +219,6 @@ namespace TextMaster
                     if (rbPipe.Checked) ProfileActiveForm.cbDelimiter.SelectedIndex = 3;
                     if (rbOther.Checked)
                     {
-                        string str = txtDelimiter.Text;
                         ProfileActiveForm.cbDelimiter.Text = txtDelimiter.Text;
                     }
 
@@ -236,8 +231,6 @@ namespace TextMaster
                 ProfileActiveForm.txtFileExtension.Text = "";
                 if (pos > 0)
                 {
-                    string ext = fileName.Substring(pos + 1);
-                    string name = fileName.Substring(0, pos);
                     ProfileActiveForm.txtProfileName.Text = fileName.Substring(0, pos);
                     ProfileActiveForm.txtFileExtension.Text = fileName.Substring(pos + 1);
                 }
