@@ -558,14 +558,14 @@ namespace TextMaster
 
                         // ProfileName is captured before RemoveAt for the same reason as in
                         // DeleteLog: the selection moves when the row is removed.
-                        string tempLogName = ProfileName;
+                        string tempProfileName = ProfileName;
                         int i = dataGridView6.SelectedRows[0].Index;
                         // The flag is raised around RemoveAt so row validation does not run on a
                         // row that is being removed.
                         ProfileDeleteInProgress = true;
                         dataGridView6.Rows.RemoveAt(i);
                         ProfileDeleteInProgress = false;
-                        File.Delete(tempLogName);
+                        File.Delete(tempProfileName);
                         dataSetProfile.Clear();
                         SaveProfilesSetup();
                         RefreshProfileList();

@@ -255,16 +255,16 @@ namespace TextMaster
         // ie: We need to have an anchor point as with varuable line lenght we cant calculate percentage complition
         if(intExpectedLineLength > 0)
         {
-          // This product is an estimate of the bytes consumed so far, not a line count. For
-          // example, 1,000 lines at 100 characters gives 100,000.
-          long lngEstimatedLineCount = longTotalNoLines * intExpectedLineLength;
+          // This product estimates the bytes read so far. For example, 1,000 lines at 100
+          // characters gives 100,000.
+          long lngEstimatedBytesRead = longTotalNoLines * intExpectedLineLength;
 
-          if (lngEstimatedLineCount > 0)
+          if (lngEstimatedBytesRead > 0)
           {
             // The elapsed seconds are scaled by the ratio of file size to the estimated bytes
             // read. For example, 30 s × (1,000,000 / 100,000) = 300 s after the start, and 30 s
             // at 60 % read gives 50 s. Multiplying before dividing keeps the fraction.
-            lngTimeModifier = (long)((dtTime - dtStartTime).TotalSeconds * longFileSize / lngEstimatedLineCount);
+            lngTimeModifier = (long)((dtTime - dtStartTime).TotalSeconds * longFileSize / lngEstimatedBytesRead);
 
             dtETC = dtETC.AddSeconds(lngTimeModifier);
 
