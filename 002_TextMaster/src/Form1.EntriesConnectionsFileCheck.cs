@@ -744,10 +744,10 @@ namespace TextMaster
                     // mixed within one run.
                     if (FileCheckStatistics.FileType == "FIX")
                     {
-                        if (!FileCheckStatistics.fileSize.ContainsKey(wRow.Length.ToString()))
-                            FileCheckStatistics.fileSize.Add(wRow.Length.ToString(), 1);
+                        if (!FileCheckStatistics.lineLengthCounts.ContainsKey(wRow.Length.ToString()))
+                            FileCheckStatistics.lineLengthCounts.Add(wRow.Length.ToString(), 1);
                         else
-                            FileCheckStatistics.fileSize[wRow.Length.ToString()] = (int)FileCheckStatistics.fileSize[wRow.Length.ToString()] + 1;
+                            FileCheckStatistics.lineLengthCounts[wRow.Length.ToString()] = (int)FileCheckStatistics.lineLengthCounts[wRow.Length.ToString()] + 1;
                         FileCheckStatistics.LastLineLength = wRow.Length;
                     }
                     else
@@ -757,20 +757,20 @@ namespace TextMaster
                             // delimiter inside quotes does not start a new field, unlike the plain
                             // Split used for empty lines.
                             tMString = TMSplitLine(wRow, FileCheckStatistics.Delimiter, Convert.ToChar(@""""));
-                            if (!FileCheckStatistics.fileSize.ContainsKey(tMString.Count))
-                                FileCheckStatistics.fileSize.Add(tMString.Count, 1);
+                            if (!FileCheckStatistics.lineLengthCounts.ContainsKey(tMString.Count))
+                                FileCheckStatistics.lineLengthCounts.Add(tMString.Count, 1);
                             else
-                                FileCheckStatistics.fileSize[tMString.Count] = (int)FileCheckStatistics.fileSize[tMString.Count] + 1;
+                                FileCheckStatistics.lineLengthCounts[tMString.Count] = (int)FileCheckStatistics.lineLengthCounts[tMString.Count] + 1;
                             FileCheckStatistics.LastLineLength = tMString.Count;
                         }
                         else
                         {
                             FileCheckStatistics.LastLineLength = 0;
                             parts = wRow.Split(new char[] { FileCheckStatistics.Delimiter });
-                            if (!FileCheckStatistics.fileSize.ContainsKey(parts.Length))
-                                FileCheckStatistics.fileSize.Add(parts.Length, 1);
+                            if (!FileCheckStatistics.lineLengthCounts.ContainsKey(parts.Length))
+                                FileCheckStatistics.lineLengthCounts.Add(parts.Length, 1);
                             else
-                                FileCheckStatistics.fileSize[parts.Length] = (int)FileCheckStatistics.fileSize[parts.Length] + 1;
+                                FileCheckStatistics.lineLengthCounts[parts.Length] = (int)FileCheckStatistics.lineLengthCounts[parts.Length] + 1;
                         }
                     // Empty lines never set the first or expected length and never mark the file as
                     // variable.
@@ -928,7 +928,7 @@ namespace TextMaster
                 // Each histogram key is a line length (FIX) or a field count (delimited), and each
                 // value is how many lines had it; Convert.ToInt64 accepts both the string and the
                 // int keys.
-                foreach (DictionaryEntry dE in FileCheckStatistics.fileSize)
+                foreach (DictionaryEntry dE in FileCheckStatistics.lineLengthCounts)
                 {
                     myRow = dtFileCount.NewRow();
                     double l = Convert.ToInt64(dE.Value);

@@ -11,7 +11,7 @@ namespace TextMaster
 	{
 
     public string FileType = "";
-		public Hashtable fileSize = new Hashtable();
+		public Hashtable lineLengthCounts = new Hashtable();
 
 		
     private int intGranularity;
@@ -190,7 +190,7 @@ namespace TextMaster
 	  public void Reset()
 	  {
       // Only the counters and settings are cleared here. ProcessedFileSize, EstimatedComplition,
-      // FileType, fileSize and the line-length fields keep their values.
+      // FileType, lineLengthCounts and the line-length fields keep their values.
       dtStartTime = System.DateTime.Now;
       longFileSize = 0;
       intGranularity = 0;
