@@ -88,7 +88,7 @@ namespace Tests
             File.WriteAllText(path, content);
             Call(f, "ProcessFileNameChange", path);
             Call(f, "CheckFileThread");
-            Get<Thread>(f, "TMQLThread").Join();
+            Get<Thread>(f, "FileCheckWorker").Join();
             Click(f, "timer1_Tick");
             return f;
         }
@@ -159,7 +159,7 @@ namespace Tests
             ManualResetEvent done = new ManualResetEvent(false);
             Thread worker = new Thread(() => done.WaitOne());
             worker.Start();
-            f.GetType().GetField("TMQLThread", All).SetValue(f, worker);
+            f.GetType().GetField("FileCheckWorker", All).SetValue(f, worker);
             Statistics reading = Get<Statistics>(f, "FileCheckStatistics");
             reading.FileSize = 3000000000;
             reading.ProcessedFileSize = 1000000000;
@@ -236,7 +236,7 @@ namespace Tests
             // a scan in this mode leaves the number of lines to pick from, so the export picks
             // from the whole file
             Call(f, "CheckFileThread");
-            Get<Thread>(f, "TMQLThread").Join();
+            Get<Thread>(f, "FileCheckWorker").Join();
             Click(f, "timer1_Tick");
             Assert.Equal("100", Get<TextBox>(f, "txtFromLine").Text);
             Get<TextBox>(f, "txtNoSampleLines").Text = "10";

@@ -645,10 +645,10 @@ namespace TextMaster
             }
 
             // A check still running is stopped first, so only one worker writes the statistics.
-            if (TMQLThread != null && TMQLThread.IsAlive)
+            if (FileCheckWorker != null && FileCheckWorker.IsAlive)
             {
-                TMQLThread.Abort();
-                TMQLThread.Join();
+                FileCheckWorker.Abort();
+                FileCheckWorker.Join();
             }
             // The statistics object and the error are replaced on every check, so the timer never
             // sees counts from an earlier run.
@@ -695,11 +695,11 @@ namespace TextMaster
                 srFile.Close();
                 srFile.Dispose();
                 this.Refresh();
-                TMQLThread = new Thread(FileCheckThreadCore);
+                FileCheckWorker = new Thread(FileCheckThreadCore);
                 // The thread is started after its priority is set and before the timer is enabled;
                 // timer1_Tick treats a thread that is no longer alive as finished.
-                SetExecutionThreadPriority(TMQLThread);
-                TMQLThread.Start();
+                SetExecutionThreadPriority(FileCheckWorker);
+                FileCheckWorker.Start();
 
                 toolStripButtonCancel.Visible = true;
                 toolStripButtonSizeCheck.Visible = false;
@@ -871,7 +871,7 @@ namespace TextMaster
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            if (TMQLThread != null && TMQLThread.IsAlive)
+            if (FileCheckWorker != null && FileCheckWorker.IsAlive)
             {
                 if (FileCheckStatistics.FileSize > 0)
                 {
@@ -959,12 +959,12 @@ namespace TextMaster
 
         private void toolStripButtonCancel_Click(object sender, EventArgs e)
         {
-            if (TMQLThread != null && TMQLThread.IsAlive)
+            if (FileCheckWorker != null && FileCheckWorker.IsAlive)
             {
                 // Thread.Abort stops the worker wherever it is (its finally still closes the file),
                 // so FileCheckStatistics may hold partial counts; the timer is stopped so those
                 // counts are not shown.
-                TMQLThread.Abort();
+                FileCheckWorker.Abort();
                 timer1.Enabled = false;
                 toolStripButtonCancel.Visible = false;
                 toolStripButtonSizeCheck.Visible = true;
