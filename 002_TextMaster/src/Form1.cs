@@ -27,7 +27,7 @@ namespace TextMaster
 		{
 			if (openFileDialog.ShowDialog() != DialogResult.Cancel) 
 			{
-				txtFileName.Text = openFileDialog.FileName.ToString();
+				txtFileName.Text = openFileDialog.FileName;
 			}
 		}
 
@@ -696,7 +696,7 @@ namespace TextMaster
 
 		private void saveFileDialog_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			txtOutputFile.Text = saveFileDialog.FileName.ToString();
+			txtOutputFile.Text = saveFileDialog.FileName;
 		}
 
 		/// <summary>
@@ -1292,10 +1292,9 @@ namespace TextMaster
 			}
 			else
 			{
-				// Integer division happens before the conversion, so the remainder is dropped. For
-				// example, 105/10 gives 10, and the last 5 lines can never be picked except
-				// through the clamp below.
-				Interval = System.Convert.ToInt32(TotalNo/SampleSize);
+				// Integer division drops the remainder. For example, 105/10 gives 10, and the last
+				// 5 lines can never be picked except through the clamp below.
+				Interval = TotalNo/SampleSize;
 			}
 		
 			int[] rows = new int[SampleSize];
@@ -1411,7 +1410,7 @@ namespace TextMaster
 			}
 			else
 			{
-				groupBoxLength.Enabled = false;;
+				groupBoxLength.Enabled = false;
 				txtExportLineLength.Text = "0";
 				txtExportLineLength.Enabled = false;
 			}

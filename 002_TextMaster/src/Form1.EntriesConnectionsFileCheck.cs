@@ -63,8 +63,6 @@ namespace TextMaster
                     MessageBox.Show("Invalid file name." + " File logging aborted.", "Invalid File Name", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return;
                 }
-                string path = txtFileName.Text.Substring(0, pos + 1);
-                string fileName = txtFileName.Text.Substring(pos + 1);
 
                 LogActiveForm.txtFileName.Text = txtFileName.Text.Substring(pos + 1);
                 LogActiveForm.txtFilePath.Text = txtFileName.Text.Substring(0, pos + 1);
@@ -85,7 +83,6 @@ namespace TextMaster
                     if (rbPipe.Checked) LogActiveForm.cbDelimiter.SelectedIndex = 3;
                     if (rbOther.Checked)
                     {
-                        string str = txtDelimiter.Text;
                         LogActiveForm.cbDelimiter.Text = txtDelimiter.Text;
                     }
 
@@ -205,7 +202,6 @@ namespace TextMaster
                     MessageBox.Show("Invalid file name." + " Profile save aborted.", "Profile Save Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     return;
                 }
-                string path = txtFileName.Text.Substring(0, pos + 1);
                 fileName = txtFileName.Text.Substring(pos + 1);
 
                 if (rbFixed.Checked)
@@ -223,7 +219,6 @@ namespace TextMaster
                     if (rbPipe.Checked) ProfileActiveForm.cbDelimiter.SelectedIndex = 3;
                     if (rbOther.Checked)
                     {
-                        string str = txtDelimiter.Text;
                         ProfileActiveForm.cbDelimiter.Text = txtDelimiter.Text;
                     }
 
@@ -236,8 +231,6 @@ namespace TextMaster
                 ProfileActiveForm.txtFileExtension.Text = "";
                 if (pos > 0)
                 {
-                    string ext = fileName.Substring(pos + 1);
-                    string name = fileName.Substring(0, pos);
                     ProfileActiveForm.txtProfileName.Text = fileName.Substring(0, pos);
                     ProfileActiveForm.txtFileExtension.Text = fileName.Substring(pos + 1);
                 }
@@ -652,10 +645,10 @@ namespace TextMaster
             }
 
             // A check still running is stopped first, so only one worker writes the statistics.
-            if (TMQLThread != null && TMQLThread.IsAlive)
+            if (FileCheckWorker != null && FileCheckWorker.IsAlive)
             {
-                TMQLThread.Abort();
-                TMQLThread.Join();
+                FileCheckWorker.Abort();
+                FileCheckWorker.Join();
             }
             // The statistics object and the error are replaced on every check, so the timer never
             // sees counts from an earlier run.
@@ -702,11 +695,11 @@ namespace TextMaster
                 srFile.Close();
                 srFile.Dispose();
                 this.Refresh();
-                TMQLThread = new Thread(FileCheckThreadCore);
+                FileCheckWorker = new Thread(FileCheckThreadCore);
                 // The thread is started after its priority is set and before the timer is enabled;
                 // timer1_Tick treats a thread that is no longer alive as finished.
-                SetExecutionThreadPriority(TMQLThread);
-                TMQLThread.Start();
+                SetExecutionThreadPriority(FileCheckWorker);
+                FileCheckWorker.Start();
 
                 toolStripButtonCancel.Visible = true;
                 toolStripButtonSizeCheck.Visible = false;
@@ -751,10 +744,10 @@ namespace TextMaster
                     // mixed within one run.
                     if (FileCheckStatistics.FileType == "FIX")
                     {
-                        if (!FileCheckStatistics.fileSize.ContainsKey(wRow.Length.ToString()))
-                            FileCheckStatistics.fileSize.Add(wRow.Length.ToString(), 1);
+                        if (!FileCheckStatistics.lineLengthCounts.ContainsKey(wRow.Length.ToString()))
+                            FileCheckStatistics.lineLengthCounts.Add(wRow.Length.ToString(), 1);
                         else
-                            FileCheckStatistics.fileSize[wRow.Length.ToString()] = (int)FileCheckStatistics.fileSize[wRow.Length.ToString()] + 1;
+                            FileCheckStatistics.lineLengthCounts[wRow.Length.ToString()] = (int)FileCheckStatistics.lineLengthCounts[wRow.Length.ToString()] + 1;
                         FileCheckStatistics.LastLineLength = wRow.Length;
                     }
                     else
@@ -764,20 +757,20 @@ namespace TextMaster
                             // delimiter inside quotes does not start a new field, unlike the plain
                             // Split used for empty lines.
                             tMString = TMSplitLine(wRow, FileCheckStatistics.Delimiter, Convert.ToChar(@""""));
-                            if (!FileCheckStatistics.fileSize.ContainsKey(tMString.Count))
-                                FileCheckStatistics.fileSize.Add(tMString.Count, 1);
+                            if (!FileCheckStatistics.lineLengthCounts.ContainsKey(tMString.Count))
+                                FileCheckStatistics.lineLengthCounts.Add(tMString.Count, 1);
                             else
-                                FileCheckStatistics.fileSize[tMString.Count] = (int)FileCheckStatistics.fileSize[tMString.Count] + 1;
+                                FileCheckStatistics.lineLengthCounts[tMString.Count] = (int)FileCheckStatistics.lineLengthCounts[tMString.Count] + 1;
                             FileCheckStatistics.LastLineLength = tMString.Count;
                         }
                         else
                         {
                             FileCheckStatistics.LastLineLength = 0;
                             parts = wRow.Split(new char[] { FileCheckStatistics.Delimiter });
-                            if (!FileCheckStatistics.fileSize.ContainsKey(parts.Length))
-                                FileCheckStatistics.fileSize.Add(parts.Length, 1);
+                            if (!FileCheckStatistics.lineLengthCounts.ContainsKey(parts.Length))
+                                FileCheckStatistics.lineLengthCounts.Add(parts.Length, 1);
                             else
-                                FileCheckStatistics.fileSize[parts.Length] = (int)FileCheckStatistics.fileSize[parts.Length] + 1;
+                                FileCheckStatistics.lineLengthCounts[parts.Length] = (int)FileCheckStatistics.lineLengthCounts[parts.Length] + 1;
                         }
                     // Empty lines never set the first or expected length and never mark the file as
                     // variable.
@@ -878,7 +871,7 @@ namespace TextMaster
         /// </summary>
         private void timer1_Tick(object sender, EventArgs e)
         {
-            if (TMQLThread != null && TMQLThread.IsAlive)
+            if (FileCheckWorker != null && FileCheckWorker.IsAlive)
             {
                 if (FileCheckStatistics.FileSize > 0)
                 {
@@ -935,13 +928,13 @@ namespace TextMaster
                 // Each histogram key is a line length (FIX) or a field count (delimited), and each
                 // value is how many lines had it; Convert.ToInt64 accepts both the string and the
                 // int keys.
-                foreach (DictionaryEntry dE in FileCheckStatistics.fileSize)
+                foreach (DictionaryEntry dE in FileCheckStatistics.lineLengthCounts)
                 {
                     myRow = dtFileCount.NewRow();
                     double l = Convert.ToInt64(dE.Value);
-                    myRow["Number of Lines"] = l.ToString("###,###,###,###,###"); ;
+                    myRow["Number of Lines"] = l.ToString("###,###,###,###,###");
                     l = Convert.ToInt64(dE.Key);
-                    myRow["Line Length"] = l.ToString("###,###,###,###,###"); ;
+                    myRow["Line Length"] = l.ToString("###,###,###,###,###");
                     dtFileCount.Rows.Add(myRow);
                 }
 
@@ -966,12 +959,12 @@ namespace TextMaster
 
         private void toolStripButtonCancel_Click(object sender, EventArgs e)
         {
-            if (TMQLThread != null && TMQLThread.IsAlive)
+            if (FileCheckWorker != null && FileCheckWorker.IsAlive)
             {
                 // Thread.Abort stops the worker wherever it is (its finally still closes the file),
                 // so FileCheckStatistics may hold partial counts; the timer is stopped so those
                 // counts are not shown.
-                TMQLThread.Abort();
+                FileCheckWorker.Abort();
                 timer1.Enabled = false;
                 toolStripButtonCancel.Visible = false;
                 toolStripButtonSizeCheck.Visible = true;
